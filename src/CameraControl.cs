@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class CameraControl : MonoBehaviour {
+	void Awake () {
+		// Only widths of 960 and 480 set screenType. Any other width leaves screenType and the
+		// camera size unchanged.
+		switch(Screen.width) {
+		case 960:
+			GameInfo.screenType = 1;
+			Camera.main.orthographicSize = 25;
+			break;
+		case 480:
+			GameInfo.screenType = 0;
+			Camera.main.orthographicSize = 25;
+			break;
+		}
+	}
+	
+
+}

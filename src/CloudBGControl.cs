@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CloudBGControl : MonoBehaviour
+{
+	void Start () 
+	{
+			
+	}
+	
+	void Update () 
+	{
+				
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Pops "potan" balls and destroys bubbles on contact; it matches the bubble by its exact instance
+/// name "Bubble(Clone)".
+/// </summary>
+public class NailControl : MonoBehaviour {
+	void OnCollisionEnter(Collision _collider)//°ïÀÎÄ§
+	{
+		if(_collider.gameObject.tag=="potan")
+		 {
+			_collider.gameObject.GetComponent<CannonBallFace>().PlayPopForDestroy();				
+		 }
+		else if(_collider.gameObject.name=="Bubble(Clone)")//ºñ´©¿ÀÅä¸ð´õ
+		{
+			_collider.gameObject.GetComponent<BubbleControl>().DestroyBubble();		
+		}
+	} 
+}

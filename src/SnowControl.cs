@@ -1,0 +1,1 @@
+using System.Collections;using UnityEngine;public class SnowControl : MonoBehaviour{private void Awake(){StartCoroutine(DestroyTiming());}private IEnumerator DestroyTiming(){yield return new WaitForSeconds(10f );Destroy( gameObject ); }}
