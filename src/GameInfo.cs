@@ -115,6 +115,29 @@ public class GameInfo : MonoBehaviour
     public string packInfo4;
   }
 
+  /// <summary>
+  /// Screen sizes that ScreenResolution recognises, in the order it lists them.
+  /// </summary>
+  public static class ScreenType
+  {
+    public const int size_480x320 = 0;
+    public const int size_960x640 = 1;
+    public const int size_800x480 = 2;
+    public const int size_854x480 = 3;
+    public const int size_1280x720 = 4;
+    public const int size_960x540 = 5;
+    public const int size_1024x600 = 6;
+    public const int size_1280x768 = 7;
+  }
+
+  /// <summary>
+  /// Indices into AudioControl's common clips; menu is the click every menu plays.
+  /// </summary>
+  public static class CommonAudios
+  {
+    public const int menu = 0;
+  }
+
   public enum GameStates
   {
     menu,

@@ -24,6 +24,8 @@ public class ScreenResolution : MonoBehaviour {
 			
 			if(_width == 800)		//800x480
 				GameInfo.screenType = GameInfo.ScreenType.size_800x480;
+			else if(_width == 1280)	//1280x768 is 1.67 too
+				GameInfo.screenType = GameInfo.ScreenType.size_1280x768;
 			
 		}else if(_resolution > 1.76f && _resolution < 1.82f){	//1.78
 			
