@@ -267,6 +267,7 @@ public static class Scenes
 		GameObject mm = Obj("MainMenu", null);
 		Transform t = mm.transform;
 		Button("MainBG", t, 0f, 0f, -5f, 75f, 50f);
+		Button("BtnSetting", t, -32f, -20f, -6f, 6f, 6f);
 		GameObject setting = Obj("Setting", t);
 		Add<MainOption>(setting, o => o.mute = Sprite("Mute", setting.transform, -12f, 6f, -7f));
 		Button("BtnSound", setting.transform, -12f, 0f, -7f);

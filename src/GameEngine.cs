@@ -439,7 +439,10 @@ public class GameEngine : MonoBehaviour
 
     public void GoGameCenter(int idx)
     {
-		
+        if(idx == 0)
+            Social.ShowLeaderboardUI();
+        else if(idx == 1)
+            Social.ShowAchievementsUI();
     }
 
 

@@ -69,8 +69,10 @@ public class MainMenuControl : MonoBehaviour {
 			if(myhit.collider.name == "MainBG"){
 				GameInfo.fromLevelList = true;
 				TouchedButton("play");
+			}else if(myhit.collider.name == "BtnSetting"){
+				TouchedButton("setting");
 			}else{
-				// A tap on anything but MainBG lets taps through again.
+				// A tap on anything but MainBG or BtnSetting lets taps through again.
 				checkOne = true;
 			}
 		}else if(Input.GetKeyDown(KeyCode.Escape) && checkOne){
