@@ -100,7 +100,7 @@ public static class Program
 			GameObject child = null;
 			foreach (Transform t in g.transform)
 			{
-				if (t.name == names[i])
+				if (t.name == names[i] && t.gameObject.activeInHierarchy)
 					child = t.gameObject;
 			}
 			g = child;

@@ -26,7 +26,7 @@ public class SwipeHandler : MonoBehaviour {
 	/// Slot 1 is the more-games page, 2 to 5 are packs 1 to 4, and 6 is the last page; AniTiming
 	/// and the tap ranges in Update follow this mapping.
 	/// </summary>
-	private int idx = 1;
+	private int idx = 2;
 	
 	public GameObject unlock;
 	

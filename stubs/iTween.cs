@@ -1,7 +1,7 @@
 // Small working replacement for the iTween tweening plug-in (not its code; written from the game's
 // calls): MoveTo, ScaleTo, RotateTo, FadeTo and ShakePosition with "time", "delay" and "islocal".
 // A tween runs over its time in scaled frames and ends exactly on its target; a shake ends where it
-// began. A new tween replaces a running one of the same kind on the same object.
+// began. A tween that starts (after its delay) replaces a running one of the same kind.
 using System.Collections;
 using UnityEngine;
 
@@ -64,11 +64,6 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, string kind, Hashtable args, string valueKey)
 	{
-		foreach (iTween running in target.GetComponents<iTween>())
-		{
-			if (running.kind == kind)
-				Destroy(running);
-		}
 		iTween tween = target.AddComponent<iTween>();
 		tween.kind = kind;
 		tween.duration = args.ContainsKey("time") ? System.Convert.ToSingle(args["time"]) : 1f;
@@ -136,6 +131,11 @@ public class iTween : MonoBehaviour
 		if (!begun)
 		{
 			begun = true;
+			foreach (iTween running in GetComponents<iTween>())
+			{
+				if (running != this && running.kind == kind && running.begun)
+					Destroy(running);
+			}
 			from = Current;
 			if (kind == "rotate")
 				to = new Vector3(Nearest(from.x, to.x), Nearest(from.y, to.y), Nearest(from.z, to.z));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -24,12 +25,19 @@ public abstract class EngineTest : IDisposable
 		EngineHost.Reset();
 		EngineHost.Output = null;
 		EngineHost.PrefsPath = prefsPath;
+		foreach (FieldInfo f in typeof(GameInfo).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (!f.IsLiteral)
+				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		}
 		typeof(GameInfo).TypeInitializer.Invoke(null, null);
 		GameEngine.test = false;
 	}
 
+	/// <summary>A script's exception, which the engine logs and goes past, fails the test.</summary>
 	public void Dispose()
 	{
 		File.Delete(prefsPath);
+		Assert.Empty(EngineHost.Errors);
 	}
 }

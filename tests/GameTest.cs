@@ -23,6 +23,55 @@ public abstract class GameTest : EngineTest
 		return Program.Find(path);
 	}
 
+	protected void OpenPackScreen()
+	{
+		StartGame();
+		Tap("MainBG");
+		EngineHost.Run(0.5f);
+	}
+
+	/// <summary>A tap in the middle of the page in view, where the pack screen opens a pack.</summary>
+	protected static void TapPage()
+	{
+		EngineHost.Click(500f, 350f);
+	}
+
+	protected static void Swipe(bool left)
+	{
+		EngineHost.Drag(left ? 600f : 300f, 400f, left ? 300f : 600f, 400f);
+		EngineHost.Run(0.8f);
+	}
+
+	/// <summary>Level 1 from the level list, its help panel tapped away, the cannon ready.</summary>
+	protected void StartLevel1()
+	{
+		OpenPackScreen();
+		TapPage();
+		Tap("Level1");
+		Tap("Description");
+		EngineHost.Run(0.6f);
+	}
+
+	/// <summary>The two jellies' merge triggers meet, and the completion runs its course.</summary>
+	protected static void MergeJellies()
+	{
+		EngineHost.Touch(Find("Jelly_0/Merge"), Find("Jelly_1/Merge"));
+		EngineHost.Run(5f);
+	}
+
+	/// <summary>Whether an object is active in the scene, by name or by a path of names.</summary>
+	protected static bool Shown(string path)
+	{
+		try
+		{
+			return Find(path) != null;
+		}
+		catch (System.ArgumentException)
+		{
+			return false;
+		}
+	}
+
 	protected static T Get<T>(string path) where T : Component
 	{
 		return Find(path).GetComponent<T>();

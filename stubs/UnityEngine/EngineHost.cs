@@ -71,6 +71,7 @@ namespace UnityEngine
 			time = 0;
 			realtime = 0;
 			Time.timeScale = 1f;
+			SetScreen(960, 640);
 			Time.deltaTime = 0f;
 			AudioListener.pause = false;
 			Input.Clear();
@@ -310,25 +311,19 @@ namespace UnityEngine
 			Time.deltaTime = dt * Time.timeScale;
 			time += Time.deltaTime;
 			realtime += dt;
-			GameObject[] objects = scene.ToArray();
-			foreach (string message in new[] { "Start", "Update" })
+			foreach (MonoBehaviour mb in Running())
 			{
-				foreach (GameObject g in objects)
+				if (!mb.started && Runs(mb))
 				{
-					foreach (Component c in g.components.ToArray())
-					{
-						MonoBehaviour mb = c as MonoBehaviour;
-						if (mb == null || !mb.awoken || !mb.enabled || mb.destroyed || g.destroyed || !g.activeInHierarchy || mb.bornFrame >= FrameCount)
-							continue;
-						if (message == "Start" && !mb.started)
-						{
-							mb.started = true;
-							Call(mb, "Start");
-						}
-						else if (message == "Update" && mb.started)
-							Call(mb, "Update");
-					}
+					mb.started = true;
+					Call(mb, "Start");
 				}
+			}
+			// What a frame's updates activate or add first updates in the next frame.
+			foreach (MonoBehaviour mb in Running())
+			{
+				if (mb.started && Runs(mb))
+					Call(mb, "Update");
 			}
 			StepCoroutines();
 			foreach (Contact c in contacts.ToArray())
@@ -372,6 +367,26 @@ namespace UnityEngine
 				LoadScene(index);
 			}
 			Input.EndFrame();
+		}
+
+		static List<MonoBehaviour> Running()
+		{
+			List<MonoBehaviour> list = new List<MonoBehaviour>();
+			foreach (GameObject g in scene)
+			{
+				foreach (Component c in g.components)
+				{
+					MonoBehaviour mb = c as MonoBehaviour;
+					if (mb != null && Runs(mb))
+						list.Add(mb);
+				}
+			}
+			return list;
+		}
+
+		static bool Runs(MonoBehaviour mb)
+		{
+			return mb.awoken && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy && mb.bornFrame < FrameCount;
 		}
 
 		/// <summary>Runs frames of 1/60 s for the given seconds of real time.</summary>

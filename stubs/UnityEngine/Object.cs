@@ -266,6 +266,11 @@ namespace UnityEngine
 			return go.GetComponent(type);
 		}
 
+		public T[] GetComponents<T>() where T : class
+		{
+			return go.GetComponents<T>();
+		}
+
 		public Renderer renderer { get { return go.renderer; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Collider collider { get { return go.collider; } }
