@@ -10,11 +10,6 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		public static int loadedLevel
-		{
-			get { return EngineHost.LoadedLevel; }
-		}
-
 		public static void LoadLevel(int index)
 		{
 			EngineHost.RequestLoad(index);

@@ -98,11 +98,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
 
-		public static float time
-		{
-			get { return (float)EngineHost.time; }
-		}
-
 		public static float realtimeSinceStartup
 		{
 			get { return (float)EngineHost.realtime; }

@@ -225,11 +225,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] found = FindGameObjectsWithTag(tag);
-			return found.Length > 0 ? found[0] : null;
-		}
 	}
 
 	public class Component : Object
@@ -301,16 +296,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return EngineHost.StartCoroutine(this, routine);
-		}
-
-		public void StopAllCoroutines()
-		{
-			EngineHost.StopCoroutines(this);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 
 		internal override Component CloneShallow()

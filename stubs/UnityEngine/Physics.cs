@@ -16,9 +16,6 @@ namespace UnityEngine
 
 	public class PhysicMaterial : Object
 	{
-		public float bounciness;
-		public float dynamicFriction;
-		public float staticFriction;
 	}
 
 	public class Collider : Component
@@ -77,7 +74,6 @@ namespace UnityEngine
 		public Vector3 angularVelocity = Vector3.zero;
 		public float mass = 1f;
 		public bool isKinematic;
-		public bool useGravity = true;
 
 		public Vector3 position
 		{

@@ -36,12 +36,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material material = new Material();
 
-		public Material sharedMaterial
-		{
-			get { return material; }
-			set { material = value; }
-		}
-
 		/// <summary>A unit square scaled and placed by the transform.</summary>
 		public Bounds bounds
 		{
@@ -87,14 +81,11 @@ namespace UnityEngine
 
 	public class GUITexture : Behaviour
 	{
-		public Texture texture;
-		public Color color = Color.white;
 		public Rect pixelInset;
 	}
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
 		public Vector3 localVelocity;
 	}
 
@@ -105,9 +96,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float nearClipPlane = 0.3f;
 
 		public static Camera main
 		{
@@ -143,7 +132,7 @@ namespace UnityEngine
 
 		public Ray ScreenPointToRay(Vector3 p)
 		{
-			Vector3 near = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
+			Vector3 near = ScreenToWorldPoint(new Vector3(p.x, p.y, 0.3f));
 			return new Ray(near, transform.forward);
 		}
 	}
