@@ -232,7 +232,7 @@ public class FountainControl : MonoBehaviour
 
 
        if(lift != null)
-           lift.position = liftSavePosition;
+           lift.localPosition = liftSavePosition;
 
        // Re-arms TurnOnFountain only after the whole lowering sequence has run.
        checkOne = true;

@@ -178,10 +178,10 @@ public class PuzzlesTests : GadgetTest
 	public void JellyBlockOutOfTestModeZeroesSpringsAndZAndXHideAndShowOddParts()
 	{
 		PhysicMaterial mat = new PhysicMaterial();
+		Transform[] parts = new Transform[4];
 		Build(() =>
 		{
 			GameObject block = Obj("Block", null);
-			Transform[] parts = new Transform[4];
 			for (int i = 0; i < 4; i++)
 			{
 				GameObject p = Obj("Part" + i, block.transform, i, 0f);
@@ -195,9 +195,9 @@ public class PuzzlesTests : GadgetTest
 		Assert.Same(mat, Get<BoxCollider>("Block/Part3").material);
 		Assert.Equal(0f, Get<SpringJoint>("Block/Part3").spring);
 		EngineHost.Press(KeyCode.Z);
-		Assert.False(Find("Block/Part1").activeSelf);
+		Assert.False(parts[1].gameObject.activeSelf);
 		EngineHost.Press(KeyCode.X);
-		Assert.True(Find("Block/Part1").activeSelf);
+		Assert.True(parts[1].gameObject.activeSelf);
 		Assert.Equal(Vector3.one * 2f, Find("Block").transform.localScale);
 	}
 
