@@ -82,7 +82,7 @@ public static class Scenes
 		return clips;
 	}
 
-	static Texture2D[] Textures(int count)
+	public static Texture2D[] Textures(int count)
 	{
 		Texture2D[] textures = new Texture2D[count];
 		for (int i = 0; i < count; i++)

@@ -29,14 +29,6 @@ public class PuzzlesTests : GadgetTest
 		return g;
 	}
 
-	static Texture2D[] Textures(int count)
-	{
-		Texture2D[] t = new Texture2D[count];
-		for (int i = 0; i < count; i++)
-			t[i] = new Texture2D(1, 1);
-		return t;
-	}
-
 	static GameObject[] Sprites(string name, Transform parent, int count)
 	{
 		GameObject[] g = new GameObject[count];
