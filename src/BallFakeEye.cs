@@ -33,9 +33,9 @@ public class BallFakeEye : MonoBehaviour {
 	
 	IEnumerator Blink() {
 		float	rndNum = 0;
-		// A running blink loop keeps canBlink false, so it exits at the next check and Update can
-		// start a fresh one.
-		while(canBlink) {
+		// The loop runs while canBlink stays false; re-arming it ends the loop at the next check so
+		// Update can start a fresh one.
+		while(!canBlink) {
 			rndNum = Random.Range(3f, 7f);
 			yield return new WaitForSeconds(rndNum);
 			
