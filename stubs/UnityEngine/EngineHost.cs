@@ -39,7 +39,7 @@ namespace UnityEngine
 		public static int FrameCount;
 		public static int LoadedLevel = -1;
 		/// <summary>Frames that LoadLevelAsync takes before the new scene is there.</summary>
-		public static int AsyncLoadFrames = 30;
+		const int AsyncLoadFrames = 30;
 
 		internal static double time;
 		internal static double realtime;
@@ -264,13 +264,8 @@ namespace UnityEngine
 			return m;
 		}
 
-		internal static bool HasMessage(MonoBehaviour mb, string name)
-		{
-			return Method(mb.GetType(), name) != null;
-		}
-
 		/// <summary>Calls a message on one behaviour, if it has it; a script's exception is logged.</summary>
-		public static void Call(MonoBehaviour mb, string name, object arg = null)
+		static void Call(MonoBehaviour mb, string name, object arg = null)
 		{
 			MethodInfo m = Method(mb.GetType(), name);
 			if (m == null)
@@ -292,7 +287,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Sends a message to every behaviour of an object.</summary>
-		public static void Send(GameObject g, string name, object arg = null)
+		static void Send(GameObject g, string name, object arg = null)
 		{
 			foreach (Component c in g.components.ToArray())
 			{
@@ -705,16 +700,6 @@ namespace UnityEngine
 			Input.SetButton(button, down);
 		}
 
-		public static void Key(KeyCode key, bool down)
-		{
-			Input.SetKey(key, down);
-		}
-
-		public static void SetTouches(params Touch[] touches)
-		{
-			Input.touches = touches;
-		}
-
 		/// <summary>A tap: button 0 goes down at (x, y) for one frame and comes up the next.</summary>
 		public static void Click(float x, float y)
 		{
@@ -743,9 +728,9 @@ namespace UnityEngine
 		/// <summary>A key pressed for one frame and released the next.</summary>
 		public static void Press(KeyCode key)
 		{
-			Key(key, true);
+			Input.SetKey(key, true);
 			Step();
-			Key(key, false);
+			Input.SetKey(key, false);
 			Step();
 		}
 	}

@@ -171,24 +171,9 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-			{
-				if (!c.destroyed && type.IsInstanceOfType(c))
-					return c;
-			}
-			return null;
-		}
-
 		public T AddComponent<T>() where T : Component, new()
 		{
-			return (T)AddComponent(typeof(T));
-		}
-
-		public Component AddComponent(Type type)
-		{
-			Component c = (Component)Activator.CreateInstance(type, true);
+			T c = new T();
 			c.gameObject = this;
 			components.Add(c);
 			EngineHost.ComponentAdded(c);
@@ -254,11 +239,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class
 		{
 			return go.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return go.GetComponent(type);
 		}
 
 		public T[] GetComponents<T>() where T : class
