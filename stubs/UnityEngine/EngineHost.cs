@@ -169,11 +169,6 @@ namespace UnityEngine
 			return pendingAsync;
 		}
 
-		internal static IEnumerable<GameObject> SceneObjects()
-		{
-			return scene.ToArray();
-		}
-
 		public static GameObject[] AllSceneObjects()
 		{
 			return scene.ToArray();
@@ -328,17 +323,10 @@ namespace UnityEngine
 				else
 					SendContact(c, "Stay");
 			}
-			foreach (GameObject g in scene.ToArray())
+			foreach (MonoBehaviour mb in Running())
 			{
-				if (g.activeInHierarchy)
-				{
-					foreach (Component c in g.components.ToArray())
-					{
-						MonoBehaviour mb = c as MonoBehaviour;
-						if (mb != null && mb.enabled && mb.started && !mb.destroyed)
-							Call(mb, "OnGUI");
-					}
-				}
+				if (mb.started)
+					Call(mb, "OnGUI");
 			}
 			foreach (KeyValuePair<Object, double> d in pendingDestroy.ToArray())
 			{

@@ -191,7 +191,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject g in EngineHost.SceneObjects())
+			foreach (GameObject g in EngineHost.AllSceneObjects())
 			{
 				if (g.name == name && g.activeInHierarchy)
 					return g;
@@ -202,7 +202,7 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject g in EngineHost.SceneObjects())
+			foreach (GameObject g in EngineHost.AllSceneObjects())
 			{
 				if (g.tag == tag && g.activeInHierarchy)
 					found.Add(g);

@@ -221,7 +221,7 @@ namespace UnityEngine
 
 		static IEnumerable<Collider> Colliders()
 		{
-			foreach (GameObject g in EngineHost.SceneObjects())
+			foreach (GameObject g in EngineHost.AllSceneObjects())
 			{
 				if (!g.activeInHierarchy)
 					continue;

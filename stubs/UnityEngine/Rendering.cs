@@ -102,7 +102,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject g in EngineHost.SceneObjects())
+				foreach (GameObject g in EngineHost.AllSceneObjects())
 				{
 					Camera c = g.GetComponent<Camera>();
 					if (c != null && c.enabled && g.tag == "MainCamera" && g.activeInHierarchy)
