@@ -44,19 +44,14 @@ public class AnimationTests : GadgetTest
 		Find("MainMenu(Clone)").SetActive(false);
 	}
 
-	static void Near(Vector3 expected, Vector3 actual)
-	{
-		Assert.True((expected - actual).magnitude < 0.001f, "expected " + expected + ", got " + actual);
-	}
-
 	[Fact]
 	public void BackgroundCloudWaitsAtTheLimitThenReappearsAtTheOtherEdge()
 	{
 		Transform cloud = Make<BGCloudControl>("Cloud", c => { c.limit = 5f; c.speed = 30f; }, 4f, 3f, 2f).transform;
 		Frames(60);
-		Near(new Vector3(5f, 3f, 2f), cloud.position);
+		Near(new Vector3(5f, 3f, 2f), cloud.position, 0.001f);
 		Frames(70);
-		Near(new Vector3(-5f, 3f, 2f), cloud.position);
+		Near(new Vector3(-5f, 3f, 2f), cloud.position, 0.001f);
 	}
 
 	[Fact]
@@ -64,7 +59,7 @@ public class AnimationTests : GadgetTest
 	{
 		Transform cloud = Make<CloudControl>("Cloud", c => { c.speed = 60f; c._from = -3f; c._to = 3f; }, 0f, 8f).transform;
 		Frames(2);
-		Near(new Vector3(2f, 8f, 0f), cloud.position);
+		Near(new Vector3(2f, 8f, 0f), cloud.position, 0.001f);
 		Frames(2);
 		Assert.True(cloud.position.x == -1f || cloud.position.x == -2f, "x " + cloud.position.x);
 	}
@@ -132,10 +127,10 @@ public class AnimationTests : GadgetTest
 			});
 		});
 		Frames(1);
-		Near(new Vector3(0.7f, 0.1f, 0.02f), drop.leftEye.transform.localPosition);
+		Near(new Vector3(0.7f, 0.1f, 0.02f), drop.leftEye.transform.localPosition, 0.001f);
 		drop.StopRotation();
 		Frames(20);
-		Near(new Vector3(0.3f, 0.2f, -0.1f), drop.leftEye.transform.localPosition);
+		Near(new Vector3(0.3f, 0.2f, -0.1f), drop.leftEye.transform.localPosition, 0.001f);
 	}
 
 	[Fact]
@@ -227,7 +222,7 @@ public class AnimationTests : GadgetTest
 		UiReplace ui = Make<UiReplace>("Corner", u => { u.anchor = UiReplace.UI_POSITION.RIGHT_TOP; u.uiCamera = Camera.main; });
 		ui.transform.localScale = new Vector3(2f, 1f, 1f);
 		Frames(1);
-		Near(new Vector3(36.5f, 24.5f, 0.3f), ui.transform.position);
+		Near(new Vector3(36.5f, 24.5f, 0.3f), ui.transform.position, 0.001f);
 	}
 
 	[Fact]
@@ -238,9 +233,9 @@ public class AnimationTests : GadgetTest
 		Transform child = null;
 		Build(() => child = Scenes.Sprite("Child", sr.transform, 1f).transform);
 		Frames(1);
-		Near(new Vector3(10.67f, 6f, 0f), sr.transform.position);
-		Near(new Vector3(1.067f, 1.2f, 1f), sr.transform.localScale);
-		Near(new Vector3(1.1f, 1.1f, 1.1f), child.lossyScale);
+		Near(new Vector3(10.67f, 6f, 0f), sr.transform.position, 0.001f);
+		Near(new Vector3(1.067f, 1.2f, 1f), sr.transform.localScale, 0.001f);
+		Near(new Vector3(1.1f, 1.1f, 1.1f), child.lossyScale, 0.001f);
 	}
 
 	[Fact]
@@ -264,7 +259,7 @@ public class AnimationTests : GadgetTest
 		Frames(1);
 		t.localPosition = new Vector3(9f, 9f, 9f);
 		Frames(1);
-		Near(new Vector3(1f, 2f, 0f), t.localPosition);
+		Near(new Vector3(1f, 2f, 0f), t.localPosition, 0.001f);
 	}
 
 	[Fact]
@@ -273,10 +268,10 @@ public class AnimationTests : GadgetTest
 		Transform t = null;
 		Build(() => t = Scenes.Add<KeepRotation>(Scenes.Sprite("Pinned", Scenes.Obj("Holder", null, 5f, 5f).transform, 3f)).transform);
 		Frames(1);
-		Near(new Vector3(5f, 5f, 0f), t.position);
+		Near(new Vector3(5f, 5f, 0f), t.position, 0.001f);
 		t.localPosition = new Vector3(1f, 1f, 0f);
 		Frames(1);
-		Near(Vector3.zero, t.localPosition);
+		Near(Vector3.zero, t.localPosition, 0.001f);
 	}
 
 	[Fact]
@@ -296,9 +291,9 @@ public class AnimationTests : GadgetTest
 		AimTargetControl aim = Make<AimTargetControl>("Aim", null, 0f, 0f, -1f);
 		CloseMenu();
 		EngineHost.Click(480f + 128f, 320f + 64f);
-		Near(new Vector3(10f, 5f, -1f), aim.transform.position);
+		Near(new Vector3(10f, 5f, -1f), aim.transform.position, 0.001f);
 		aim.ResetPosition();
-		Near(new Vector3(0f, 0f, -1f), aim.transform.position);
+		Near(new Vector3(0f, 0f, -1f), aim.transform.position, 0.001f);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -312,7 +307,7 @@ public class AnimationTests : GadgetTest
 		Frames(15);
 		Assert.Equal(308f, nozzle.transform.localEulerAngles.z, 3);
 		EngineHost.Click(81f + 100f, 82f + 100f);
-		Near(Quaternion.Euler(new Vector3(0f, 180f, 20f)) * Vector3.right, nozzle.transform.right);
+		Near(Quaternion.Euler(new Vector3(0f, 180f, 20f)) * Vector3.right, nozzle.transform.right, 0.001f);
 		Assert.Empty(EngineHost.Errors);
 	}
 

@@ -24,6 +24,11 @@ public abstract class GadgetTest : GameTest
 			EngineHost.Step();
 	}
 
+	protected static void Near(Vector3 expected, Vector3 actual, float tolerance)
+	{
+		Xunit.Assert.True((expected - actual).magnitude < tolerance, "expected " + expected + ", got " + actual);
+	}
+
 	protected static AudioControl Audio
 	{
 		get { return GameObject.Find("_GameEngine").GetComponent<AudioControl>(); }

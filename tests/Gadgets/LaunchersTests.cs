@@ -27,11 +27,6 @@ public class LaunchersTests : GadgetTest
 		return gadget;
 	}
 
-	static void AssertNear(Vector3 expected, Vector3 actual)
-	{
-		Assert.True((expected - actual).magnitude < 0.01f, "expected " + expected + " but was " + actual);
-	}
-
 	static float AngleZ(GameObject g)
 	{
 		return Mathf.DeltaAngle(0f, g.transform.localEulerAngles.z);
@@ -45,7 +40,7 @@ public class LaunchersTests : GadgetTest
 		GameObject ball = Ball();
 		Frames(1);
 		EngineHost.Touch(spring.gameObject, ball);
-		AssertNear(Vector3.left * 100f, ball.rigidbody.velocity);
+		Near(Vector3.left * 100f, ball.rigidbody.velocity, 0.01f);
 		Assert.Same(shortTex, spring.renderer.material.mainTexture);
 		Assert.Equal("effect3", Audio.audio.clip.name);
 		Frames(5);
@@ -76,11 +71,11 @@ public class LaunchersTests : GadgetTest
 		});
 		Frames(1);
 		EngineHost.Touch(segs[3], dummy);
-		AssertNear(new Vector3(300f, 750f, 0f), ball.rigidbody.velocity);
+		Near(new Vector3(300f, 750f, 0f), ball.rigidbody.velocity, 0.01f);
 		Frames(1);
-		AssertNear(new Vector3(-8f, -0.3f, 0f), trampoline.GetComponent<LineRenderer>().positions[3]);
+		Near(new Vector3(-8f, -0.3f, 0f), trampoline.GetComponent<LineRenderer>().positions[3], 0.01f);
 		Frames(5);
-		AssertNear(new Vector3(-8f, 0f, 0f), segs[3].transform.position);
+		Near(new Vector3(-8f, 0f, 0f), segs[3].transform.position, 0.01f);
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -92,12 +87,12 @@ public class LaunchersTests : GadgetTest
 		GameObject ball = Ball();
 		EngineHost.Touch(catapult.gameObject, ball);
 		Frames(3);
-		AssertNear(new Vector3(1.8f, 1.8f, 0f), ball.rigidbody.velocity);
+		Near(new Vector3(1.8f, 1.8f, 0f), ball.rigidbody.velocity, 0.01f);
 		Assert.Equal(40f, AngleZ(catapult.gameObject), 1);
 		Assert.True(Physics.GetIgnoreLayerCollision(22, 25));
 		EngineHost.Run(0.6f);
 		Assert.Equal(0f, AngleZ(catapult.gameObject), 1);
-		AssertNear(new Vector3(0f, 10f, 0f), catapult.transform.position);
+		Near(new Vector3(0f, 10f, 0f), catapult.transform.position, 0.01f);
 		Assert.False(Physics.GetIgnoreLayerCollision(22, 25));
 	}
 
@@ -109,7 +104,7 @@ public class LaunchersTests : GadgetTest
 		EngineHost.Run(1f);
 		int played = Audio.audio.playCount;
 		EngineHost.Touch(flipper.gameObject, ball);
-		AssertNear(Vector3.up * 80f, ball.rigidbody.velocity);
+		Near(Vector3.up * 80f, ball.rigidbody.velocity, 0.01f);
 		Assert.Equal(played + 1, Audio.audio.playCount);
 		Assert.Equal("effect20", Audio.audio.clip.name);
 		Frames(18);
@@ -126,7 +121,7 @@ public class LaunchersTests : GadgetTest
 		GameObject ball = Ball();
 		EngineHost.Touch(tube.gameObject, ball);
 		Frames(3);
-		AssertNear(Vector3.right * 10f, ball.rigidbody.velocity);
+		Near(Vector3.right * 10f, ball.rigidbody.velocity, 0.01f);
 	}
 
 	[Fact]
@@ -138,7 +133,7 @@ public class LaunchersTests : GadgetTest
 		Frames(3);
 		EngineHost.Part(wind.gameObject, ball);
 		Frames(3);
-		AssertNear(Vector3.up * 15f, ball.rigidbody.velocity);
+		Near(Vector3.up * 15f, ball.rigidbody.velocity, 0.01f);
 	}
 
 	[Fact]
@@ -149,7 +144,7 @@ public class LaunchersTests : GadgetTest
 		body.layer = 10;
 		EngineHost.Touch(bar.gameObject, body);
 		Frames(1);
-		AssertNear(new Vector3(6f, 0f, 0f), body.rigidbody.velocity);
+		Near(new Vector3(6f, 0f, 0f), body.rigidbody.velocity, 0.01f);
 		Assert.True(body.collider.isTrigger);
 		EngineHost.Part(bar.gameObject, body);
 		Assert.False(body.collider.isTrigger);
@@ -172,12 +167,12 @@ public class LaunchersTests : GadgetTest
 		EngineHost.Touch(bomb, ball);
 		Assert.Equal("effect22", Audio.audio.clip.name);
 		Assert.Equal(1, bomb.transform.GetChild(0).GetComponent<PackedSprite>().playCount);
-		AssertNear(Vector3.zero, ball.rigidbody.velocity);
+		Near(Vector3.zero, ball.rigidbody.velocity, 0.01f);
 		EngineHost.Run(0.6f);
-		AssertNear(Vector3.left * 2000f * (2f / 3f), ball.rigidbody.velocity);
-		AssertNear(Vector3.right * 200f * 0.8f, near.rigidbody.velocity);
+		Near(Vector3.left * 2000f * (2f / 3f), ball.rigidbody.velocity, 0.01f);
+		Near(Vector3.right * 200f * 0.8f, near.rigidbody.velocity, 0.01f);
 		Assert.Equal("effect23", Audio.audio.clip.name);
-		AssertNear(new Vector3(5f, 10f, 0f), Find("Smoke(Clone)").transform.position);
+		Near(new Vector3(5f, 10f, 0f), Find("Smoke(Clone)").transform.position, 0.01f);
 		Assert.False(bomb);
 		Assert.Empty(EngineHost.Errors);
 	}

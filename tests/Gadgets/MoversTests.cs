@@ -53,11 +53,6 @@ public class MoversTests : GadgetTest
 		Assert.InRange(range[1], high, high + 0.11f);
 	}
 
-	static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.05f)
-	{
-		Assert.True((expected - actual).magnitude < tolerance, "expected " + expected + ", got " + actual);
-	}
-
 	static GameObject Ball(string name, int layer)
 	{
 		GameObject b = Scenes.Body(name, null);
@@ -147,7 +142,7 @@ public class MoversTests : GadgetTest
 		GameObject m = Obj("Mover");
 		m.AddComponent<MovingUpDown>();
 		Go(60);
-		Near(new Vector3(0f, -4f, 0f), m.transform.position);
+		Near(new Vector3(0f, -4f, 0f), m.transform.position, 0.05f);
 	}
 
 	[Fact]
@@ -187,7 +182,7 @@ public class MoversTests : GadgetTest
 		EngineHost.Touch(dummy, cart);
 		Go(2);
 		Assert.True(cart.transform.position.x < -48f);
-		Near(cart.transform.position + new Vector3(1f, 0.1f, -0.06002051f), jelly.transform.position);
+		Near(cart.transform.position + new Vector3(1f, 0.1f, -0.06002051f), jelly.transform.position, 0.05f);
 	}
 
 	[Fact]
@@ -205,8 +200,8 @@ public class MoversTests : GadgetTest
 		Assert.InRange(ride.transform.position.x, 50f, 50.2f);
 		other.transform.localPosition = new Vector3(3f, 0f, 0f);
 		Go(1);
-		Near(new Vector3(-48.81604f, 4f, 0f), ride.transform.position);
-		Near(new Vector3(-50.43768f, 10.6f, 0f), jelly.transform.position);
+		Near(new Vector3(-48.81604f, 4f, 0f), ride.transform.position, 0.05f);
+		Near(new Vector3(-50.43768f, 10.6f, 0f), jelly.transform.position, 0.05f);
 	}
 
 	[Fact]
@@ -251,7 +246,7 @@ public class MoversTests : GadgetTest
 		Go(1);
 		cart.GetComponent<AirCartControl>().MovePosition();
 		Go(45);
-		Near(new Vector3(2f, -1f, 0f), cart.transform.position);
+		Near(new Vector3(2f, -1f, 0f), cart.transform.position, 0.05f);
 	}
 
 	[Fact]
@@ -270,8 +265,8 @@ public class MoversTests : GadgetTest
 		Go(1);
 		a.transform.position = new Vector3(0f, -2f, 0f);
 		Go(1);
-		Near(new Vector3(10f, 2f, 0f), b.transform.position);
-		Near(new Vector3(10f, 2f, 0f), pulley.GetComponent<LineRenderer>().positions[4]);
+		Near(new Vector3(10f, 2f, 0f), b.transform.position, 0.05f);
+		Near(new Vector3(10f, 2f, 0f), pulley.GetComponent<LineRenderer>().positions[4], 0.05f);
 	}
 
 	[Fact]
@@ -296,8 +291,8 @@ public class MoversTests : GadgetTest
 		Go(1);
 		EngineHost.Touch(ball, trigger);
 		Go(60);
-		Near(m1[1].position, t1.transform.position);
-		Near(m2[1].position, t2.transform.position);
+		Near(m1[1].position, t1.transform.position, 0.05f);
+		Near(m2[1].position, t2.transform.position, 0.05f);
 	}
 
 	[Fact]
@@ -314,8 +309,8 @@ public class MoversTests : GadgetTest
 		Go(1);
 		a.position = new Vector3(0f, -2f, 0f);
 		Go(1);
-		Near(new Vector3(0f, -0.5f, 0f), a.position);
-		Near(new Vector3(10f, 0.5f, 0f), b.position);
+		Near(new Vector3(0f, -0.5f, 0f), a.position, 0.05f);
+		Near(new Vector3(10f, 0.5f, 0f), b.position, 0.05f);
 	}
 
 	[Fact]
@@ -334,7 +329,7 @@ public class MoversTests : GadgetTest
 		Go(1);
 		a.transform.position = new Vector3(0f, -2f, 0f);
 		Go(1);
-		Near(new Vector3(10f, 2f, 0f), b.transform.position);
+		Near(new Vector3(10f, 2f, 0f), b.transform.position, 0.05f);
 	}
 
 	[Fact]
@@ -345,7 +340,7 @@ public class MoversTests : GadgetTest
 		Go(1);
 		EngineHost.Press(KeyCode.A);
 		Go(1);
-		Near(new Vector3(1f, 7f, 0f), g.transform.position);
+		Near(new Vector3(1f, 7f, 0f), g.transform.position, 0.05f);
 	}
 
 	[Fact]
@@ -417,7 +412,7 @@ public class MoversTests : GadgetTest
 			cabin.AddComponent<FerrisSubControl>();
 		});
 		Go(60);
-		Near(new Vector3(5f, 0f, 0f), cabin.transform.position);
+		Near(new Vector3(5f, 0f, 0f), cabin.transform.position, 0.05f);
 		Near(new Vector3(0f, 180f, 0f), cabin.transform.eulerAngles, 0.1f);
 	}
 
@@ -428,6 +423,6 @@ public class MoversTests : GadgetTest
 		Build(() => Scenes.Add<ITweenMoveTo>(g = Obj("Tween", 3f, 7f), t => { t.begin_y = 0f; t.end_y = 10f; t.delay = 0.5f; }));
 		Assert.Equal(new Vector3(3f, 0f, 0f), g.transform.position);
 		Go(95);
-		Near(new Vector3(3f, 10f, 0f), g.transform.position);
+		Near(new Vector3(3f, 10f, 0f), g.transform.position, 0.05f);
 	}
 }
