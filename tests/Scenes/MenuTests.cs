@@ -200,8 +200,8 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TheFlickPackBrowserEasesToAPageOpensItAndGoesBackFromTheCorner()
 	{
-		PlayerPrefs.SetString("PlayMaxLevel", "1|21|0|0|");
-		PlayerPrefs.SetString("PackageOpen", "1|1|0|0|");
+		PlayerPrefs.SetString("PlayMaxLevel", "1|21|41|0|");
+		PlayerPrefs.SetString("PackageOpen", "1|1|1|0|");
 		StartGame();
 		SwipeControl swipe = null;
 		EngineHost.Build(() => swipe = Scenes.Add<SwipeControl>(Scenes.Obj("Swipe", null), s => { s.partWidth = 400f; s.maxValue = 3; }));
@@ -210,8 +210,11 @@ public class MenuTests : GameTest
 		Assert.Equal(1, swipe.currentValue);
 		EngineHost.Run(1f);
 		Assert.Equal(1f, swipe.smoothValue, 2);
+		EngineHost.Drag(300f, 500f, 140f, 500f, 5);
+		Assert.Equal(2, swipe.currentValue);
+		EngineHost.Run(1f);
 		EngineHost.Click(100f, 500f);
-		Assert.NotNull(GameObject.Find("LevelList2(Clone)"));
+		Assert.NotNull(GameObject.Find("LevelList3(Clone)"));
 		Assert.Null(GameObject.Find("Swipe"));
 		EngineHost.Build(() => Scenes.Obj("Swipe", null).AddComponent<SwipeControl>());
 		EngineHost.Run(0.3f);
