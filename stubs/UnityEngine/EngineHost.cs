@@ -42,6 +42,8 @@ namespace UnityEngine
 		const int AsyncLoadFrames = 30;
 
 		internal static double time;
+		/// <summary>Scaled time up to which the physics steps have run.</summary>
+		static double fixedTime;
 		internal static double realtime;
 
 		public static void Print(string line)
@@ -69,6 +71,7 @@ namespace UnityEngine
 			FrameCount = 0;
 			LoadedLevel = -1;
 			time = 0;
+			fixedTime = 0;
 			realtime = 0;
 			Time.timeScale = 1f;
 			SetScreen(960, 640);
@@ -316,12 +319,16 @@ namespace UnityEngine
 					Call(mb, "Update");
 			}
 			StepCoroutines();
-			foreach (Contact c in contacts.ToArray())
+			// Stay goes once for each whole fixed step of scaled time that the frame covers.
+			for (; fixedTime + Time.fixedDeltaTime <= time + 1e-9; fixedTime += Time.fixedDeltaTime)
 			{
-				if (!Alive(c.a) || !Alive(c.b))
-					contacts.Remove(c);
-				else
-					SendContact(c, "Stay");
+				foreach (Contact c in contacts.ToArray())
+				{
+					if (!Alive(c.a) || !Alive(c.b))
+						contacts.Remove(c);
+					else
+						SendContact(c, "Stay");
+				}
 			}
 			foreach (MonoBehaviour mb in Running())
 			{
@@ -616,7 +623,7 @@ namespace UnityEngine
 
 		// ---- contacts, pause and input ----
 
-		/// <summary>The physics outcome that two objects touched: Enter now, Stay each frame until Part.</summary>
+		/// <summary>The physics outcome that two objects touched: Enter now, Stay each fixed step until Part.</summary>
 		public static void Touch(GameObject a, GameObject b)
 		{
 			if (!Alive(a) || !Alive(b) || Find(a, b) != null)

@@ -125,15 +125,16 @@ public class LaunchersTests : GadgetTest
 	}
 
 	[Fact]
-	public void WindPushesABalloonEveryFrameItStaysInside()
+	public void WindPushesABalloonEachPhysicsStepItStaysInsideAndNotWhilePaused()
 	{
 		WindControl wind = Zone<WindControl>("Wind", w => w._direction = Vector3.up);
 		GameObject ball = Ball();
 		EngineHost.Touch(wind.gameObject, ball);
-		Frames(3);
-		EngineHost.Part(wind.gameObject, ball);
-		Frames(3);
-		Near(Vector3.up * 15f, ball.rigidbody.velocity, 0.01f);
+		EngineHost.Run(1f);
+		Near(Vector3.up * 250f, ball.rigidbody.velocity, 0.01f);
+		Time.timeScale = 0f;
+		EngineHost.Run(1f);
+		Near(Vector3.up * 250f, ball.rigidbody.velocity, 0.01f);
 	}
 
 	[Fact]
