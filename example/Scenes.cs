@@ -131,13 +131,14 @@ public static class Scenes
 		BGControl bgc = Add<BGControl>(bg, b =>
 		{
 			b._tex = Textures(4);
-			b._bgAudio = new[] { Clip("Main Sound"), Clip("BG1") };
+			b._bgAudio = new[] { Clip("BG1"), Clip("Main Sound") };
 			b.bgSub = new GameObject[4];
 			for (int i = 0; i < 4; i++)
 				b.bgSub[i] = Sprite("BGSub" + (i + 1), bg.transform, 0f, 0f, -0.1f);
 			b.ferris = Prefab(Sprite("Ferris", null, 20f, 0f, 4f));
 			b.crane1 = Prefab(Sprite("Crane1", null, -20f, 0f, 4f));
 			b.crane2 = Prefab(Sprite("Crane2", null, 20f, 0f, 4f));
+			b.ferris.tag = b.crane1.tag = b.crane2.tag = "level";
 		});
 
 		GameObject score = Text("Score", null, -30f, 22f);
@@ -243,7 +244,7 @@ public static class Scenes
 		{
 			GameObject b = Body("Balloon_" + i, cannon.transform, -3f, -6f);
 			b.tag = "potan";
-			b.layer = 22;
+			b.layer = 8 + i;
 			GameObject pop = Sprite("Pop", b.transform);
 			pop.AddComponent<PackedSprite>();
 			int index = i;

@@ -4,7 +4,7 @@ using Xunit;
 
 public class LaunchersTests : GadgetTest
 {
-	/// <summary>A fired balloon of the cannon (tag "potan", layer 22, with its CannonBallFace), out in the field.</summary>
+	/// <summary>A fired balloon of the cannon (tag "potan", layer 8, with its CannonBallFace), out in the field.</summary>
 	static GameObject Ball()
 	{
 		Get<GameEngine>("_GameEngine").cannon.SetActiveRecursively(true);
@@ -89,11 +89,11 @@ public class LaunchersTests : GadgetTest
 		Frames(3);
 		Near(new Vector3(1.8f, 1.8f, 0f), ball.rigidbody.velocity, 0.01f);
 		Assert.Equal(40f, AngleZ(catapult.gameObject), 1);
-		Assert.True(Physics.GetIgnoreLayerCollision(22, 25));
+		Assert.True(Physics.GetIgnoreLayerCollision(8, 25));
 		EngineHost.Run(0.6f);
 		Assert.Equal(0f, AngleZ(catapult.gameObject), 1);
 		Near(new Vector3(0f, 10f, 0f), catapult.transform.position, 0.01f);
-		Assert.False(Physics.GetIgnoreLayerCollision(22, 25));
+		Assert.False(Physics.GetIgnoreLayerCollision(8, 25));
 	}
 
 	[Fact]

@@ -119,7 +119,7 @@ public class MoversTests : GadgetTest
 		{
 			belt = Scenes.Button("Belt", null, 0f, -2f, 0f);
 			Scenes.Add<BeltControl>(belt, b => b.points = Points(-10f, 0f, 10f, 0f));
-			ball = Ball("Ball", 22);
+			ball = Ball("Ball", 8);
 			ball.AddComponent<MovingControl>();
 		});
 		Go(1);

@@ -15,7 +15,7 @@ public class PuzzlesTests : GadgetTest
 	{
 		GameObject b = Body("Balloon", null, -10f, 0f);
 		b.tag = "potan";
-		b.layer = 22;
+		b.layer = 8;
 		b.rigidbody.isKinematic = false;
 		GameObject pop = Sprite("Pop", b.transform);
 		pop.AddComponent<PackedSprite>();

@@ -71,6 +71,24 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void EachBalloonFiresOnItsOwnLayerWhereTheGadgetsFindIt()
+	{
+		StartLevel1();
+		Shoot();
+		EngineHost.Run(0.3f);
+		Shoot();
+		EngineHost.Run(0.3f);
+		Assert.Equal(new[] { 8, 9 }, new[] { Cannon.saveBall[0].layer, Cannon.saveBall[1].layer });
+		Assert.True(Physics.GetIgnoreLayerCollision(22, 22));
+		GameObject area = Scenes.Obj("DestroyArea", null);
+		area.AddComponent<BoxCollider>().isTrigger = true;
+		area.AddComponent<DestroyAreaControl>();
+		EngineHost.Touch(area, Cannon.saveBall[1]);
+		EngineHost.Run(1.1f);
+		Assert.Null(Cannon.saveBall[1]);
+	}
+
+	[Fact]
 	public void AJellyHitByAFastBalloonReacts()
 	{
 		StartLevel1();
@@ -168,6 +186,21 @@ public class PlayTests : GameTest
 		Tap("Next");
 		EngineHost.Run(0.5f);
 		Assert.Equal(goesTo, Shown("SwipeMain") ? "package" : "level " + GameInfo.playLevel);
+	}
+
+	[Fact]
+	public void TheBackgroundRideGoesWithItsLevel()
+	{
+		StartLevel1();
+		Tap("Pause");
+		Tap("Restart");
+		EngineHost.Step();
+		Assert.Single(System.Array.FindAll(EngineHost.AllSceneObjects(), g => g.name == "Ferris(Clone)"));
+		Tap("Description");
+		EngineHost.Run(0.3f);
+		Tap("Pause");
+		Tap("GoToLevel");
+		Assert.False(Shown("Ferris(Clone)"));
 	}
 
 	[Fact]

@@ -62,17 +62,16 @@ public class SoundTests : GadgetTest
 	}
 
 	[Fact]
-	public void BGMusicIsBG1DuringPlayAndMainSoundOtherwise()
+	public void TheMusicSwitchesFromTheMenuToALevelAndBack()
 	{
-		BGControl bg = Get<BGControl>("BG");
-		bg.StopBGSound();
-		bg.ChangeTexure(0);
-		Assert.True(bg.audio.isPlaying && bg.audio.clip.name == "BG1");
-		bg.StopBGSound();
-		Assert.False(bg.audio.isPlaying);
-		GameInfo.gameState = GameInfo.GameStates.ready;
-		bg.ChangeTexure(2);
-		Assert.True(bg.audio.isPlaying && bg.audio.clip.name == "Main Sound");
+		AudioSource music = Get<BGControl>("BG").audio;
+		Assert.True(music.isPlaying && music.clip.name == "Main Sound");
+		StartLevel1();
+		music = Get<BGControl>("BG").audio;
+		Assert.True(music.isPlaying && music.clip.name == "BG1");
+		Tap("Pause");
+		Tap("GoToLevel");
+		Assert.True(music.isPlaying && music.clip.name == "Main Sound");
 	}
 
 	[Fact]
@@ -129,7 +128,7 @@ public class SoundTests : GadgetTest
 			link.AddComponent<ChainAudio>();
 		});
 		Frames(1);
-		Hit(link, Thing("Balloon", "potan", 22));
+		Hit(link, Thing("Balloon", "potan", 8));
 		Assert.Equal(1, chain.audio.playCount);
 		Assert.Contains(chain.audio.clip.name, new[] { "effect8", "effect9" });
 		Assert.Empty(EngineHost.Errors);
