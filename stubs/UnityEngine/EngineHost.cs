@@ -405,11 +405,11 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
+		internal static void StopCoroutines(MonoBehaviour owner, string methodName = null)
 		{
 			foreach (Coroutine co in coroutines)
 			{
-				if (co.owner == owner)
+				if (co.owner == owner && (methodName == null || co.methodName == methodName))
 					co.done = true;
 			}
 		}

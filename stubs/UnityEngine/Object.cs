@@ -278,6 +278,19 @@ namespace UnityEngine
 			return EngineHost.StartCoroutine(this, routine);
 		}
 
+		public Coroutine StartCoroutine(string methodName)
+		{
+			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Coroutine co = StartCoroutine((IEnumerator)m.Invoke(this, null));
+			co.methodName = methodName;
+			return co;
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			EngineHost.StopCoroutines(this, methodName);
+		}
+
 		internal override Component CloneShallow()
 		{
 			// Unity builds a fresh script instance and copies only the serialized fields into it.
@@ -308,6 +321,7 @@ namespace UnityEngine
 		internal double resumeAt;
 		internal bool done;
 		internal int lastStep;
+		internal string methodName;
 	}
 
 	public sealed class WaitForSeconds : YieldInstruction
