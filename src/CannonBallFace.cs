@@ -136,11 +136,15 @@ public class CannonBallFace : MonoBehaviour {
 		
 		// Stops the trail loop and resets its counter, ready for the next shot.
 		lineCnt1 = 0;
-		canDraw1 = true;
+		canDraw1 = false;
 	}
 	
 	public void PlayPop() {
-		StartCoroutine(DestroyTiming());
+		// Only the first touch of a shot starts the pop, so the ball count goes down once.
+		if(readyFire) {
+			readyFire = false;
+			StartCoroutine(DestroyTiming());
+		}
 	}
 	
 	 /// <summary>
@@ -219,6 +223,7 @@ public class CannonBallFace : MonoBehaviour {
 			// this holds for the whole life of the object.
 			if(blockOne) {
 				blockOne = false;
+				_audio.PlayBall(3);
 			}
 		} else if(_collider.gameObject.tag == "wood") {
 			if(woodOne) {

@@ -24,7 +24,7 @@ public class HazardsTests : GadgetTest
 	{
 		GameObject ball = Find("Balloon_" + i);
 		ball.transform.position = new Vector3(x, y, 0f);
-		ball.rigidbody.isKinematic = false;
+		ball.GetComponent<CannonBallFace>().ReadyFire();
 		return ball;
 	}
 
