@@ -462,8 +462,8 @@ public class GameEngine : MonoBehaviour
     /// <summary>
     /// Merges this run into the pack's saved string of "level/score/stars|" records. A score equal
     /// to or above the stored one replaces it and sets showCongraturation. If nothing is saved yet,
-    /// the pack string is built from scratch: this level's record, then zero records for the pack's
-    /// levels 2 to 20.
+    /// the pack string is built from scratch: a record for each of the pack's 20 levels in order,
+    /// this level's with its score and the others zero.
     /// </summary>
     public void SetGameScore()
     {
@@ -471,15 +471,15 @@ public class GameEngine : MonoBehaviour
         {
             case 1:
                 string[] item1 = PlayerPrefsX.GetStringArray("PackInfo1",'|');
-                // The zero records always begin at the pack's second level (2, 22, 42 or 62). If
-                // this is a later level, the first level has no record and this level is listed
-                // twice, e.g. "5/120/3|2/0/0|…|5/0/0|…".
                 if(item1.Length == 0)
                 {
-                    GameInfo.packInfo1 = GameInfo.playLevel.ToString() + "/" + GameInfo.currentTotalScore.ToString() + "/" + GameInfo.currentStar.ToString() + "|";
-                    for(int i=2;i<=20;i++)
+                    GameInfo.packInfo1 = string.Empty;
+                    for(int i=1;i<=20;i++)
                     {
-                        GameInfo.packInfo1 += i.ToString() + "/0/0|";
+                        if(i == GameInfo.playLevel)
+                            GameInfo.packInfo1 += GameInfo.playLevel.ToString() + "/" + GameInfo.currentTotalScore.ToString() + "/" + GameInfo.currentStar.ToString() + "|";
+                        else
+                            GameInfo.packInfo1 += i.ToString() + "/0/0|";
                     }
 
                     GameInfo.oldBestScore = 0;
@@ -532,10 +532,13 @@ public class GameEngine : MonoBehaviour
                 string[] item2 = PlayerPrefsX.GetStringArray("PackInfo2",'|');
                 if(item2.Length == 0)
                 {
-                    GameInfo.packInfo2 = GameInfo.playLevel.ToString() + "/" + GameInfo.currentTotalScore.ToString() + "/" + GameInfo.currentStar.ToString() + "|";
-                    for(int i=22;i<=40;i++)
+                    GameInfo.packInfo2 = string.Empty;
+                    for(int i=21;i<=40;i++)
                     {
-                        GameInfo.packInfo2 += i.ToString() + "/0/0|";
+                        if(i == GameInfo.playLevel)
+                            GameInfo.packInfo2 += GameInfo.playLevel.ToString() + "/" + GameInfo.currentTotalScore.ToString() + "/" + GameInfo.currentStar.ToString() + "|";
+                        else
+                            GameInfo.packInfo2 += i.ToString() + "/0/0|";
                     }
 
                     GameInfo.oldBestScore = 0;
@@ -582,10 +585,13 @@ public class GameEngine : MonoBehaviour
                 string[] item3 = PlayerPrefsX.GetStringArray("PackInfo3",'|');
                 if(item3.Length == 0)
                 {
-                    GameInfo.packInfo3 = GameInfo.playLevel.ToString() + "/" + GameInfo.currentTotalScore.ToString() + "/" + GameInfo.currentStar.ToString() + "|";
-                    for(int i=42;i<=60;i++)
+                    GameInfo.packInfo3 = string.Empty;
+                    for(int i=41;i<=60;i++)
                     {
-                        GameInfo.packInfo3 += i.ToString() + "/0/0|";
+                        if(i == GameInfo.playLevel)
+                            GameInfo.packInfo3 += GameInfo.playLevel.ToString() + "/" + GameInfo.currentTotalScore.ToString() + "/" + GameInfo.currentStar.ToString() + "|";
+                        else
+                            GameInfo.packInfo3 += i.ToString() + "/0/0|";
                     }
 
                     GameInfo.oldBestScore = 0;
@@ -632,10 +638,13 @@ public class GameEngine : MonoBehaviour
                 string[] item4 = PlayerPrefsX.GetStringArray("PackInfo4",'|');
                 if(item4.Length == 0)
                 {
-                    GameInfo.packInfo4 = GameInfo.playLevel.ToString() + "/" + GameInfo.currentTotalScore.ToString() + "/" + GameInfo.currentStar.ToString() + "|";
-                    for(int i=62;i<=80;i++)
+                    GameInfo.packInfo4 = string.Empty;
+                    for(int i=61;i<=80;i++)
                     {
-                        GameInfo.packInfo4 += i.ToString() + "/0/0|";
+                        if(i == GameInfo.playLevel)
+                            GameInfo.packInfo4 += GameInfo.playLevel.ToString() + "/" + GameInfo.currentTotalScore.ToString() + "/" + GameInfo.currentStar.ToString() + "|";
+                        else
+                            GameInfo.packInfo4 += i.ToString() + "/0/0|";
                     }
 
                     GameInfo.oldBestScore = 0;
@@ -707,9 +716,9 @@ public class GameEngine : MonoBehaviour
             GameInfo.showAd = true;
         }
 
-        // If a fail has moved the state to finish during the delay, the completion panel is not
-        // shown.
-        if(GameInfo.gameState != GameInfo.GameStates.finish)
+        // If an immediate fail (idx 0) has cleared missionComplete during the delay, the completion
+        // panel is not shown.
+        if(GameInfo.missionComplete)
         {
             Instantiate(completed);
         }

@@ -43,7 +43,7 @@ public class RulesTests : GameTest
 	public void TheFirstRecordOfAPackStartsItsStringFromScratch()
 	{
 		Score(45, 29000, 2);
-		Assert.StartsWith("45/29000/2|42/0/0|43/0/0|", PlayerPrefs.GetString("PackInfo3"));
+		Assert.StartsWith("41/0/0|42/0/0|43/0/0|44/0/0|45/29000/2|46/0/0|", PlayerPrefs.GetString("PackInfo3"));
 		Assert.EndsWith("|60/0/0|", PlayerPrefs.GetString("PackInfo3"));
 		Assert.True(GameInfo.showCongraturation);
 		Assert.Equal(29000, GameInfo.bestScore);
