@@ -6,7 +6,8 @@ public class AudioChecker : MonoBehaviour {
 	private AudioControl _audio;
 	
 	/// <summary>
-	/// When false, Timing never re-arms checkOne or blockOne, so the wood sound plays only once.
+	/// When false, Timing never re-arms checkOne or blockOne, so the wood and layer sounds play only
+	/// once.
 	/// </summary>
 	public bool keepGoing=true;
 	private bool playAudio=true;
@@ -49,6 +50,8 @@ public class AudioChecker : MonoBehaviour {
 				_audio.PlayAudio(_index);
 			else if(_source==_AudioSource.common)
 				_audio.CommonAudio(_index);
+			
+			StartCoroutine(Timing());
 		}else if(_collision.gameObject.tag =="ground" && groundOne == true)
 		{
 			groundOne = false;

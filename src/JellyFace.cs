@@ -165,7 +165,8 @@ public class JellyFace : MonoBehaviour {	//젤리 표정 실행 스크립트.
 	public void BlinkControl()	{
 		faceState = FaceStates.blink;
 		playAni = false;
-		StartCoroutine(DoBlink());
+		StopCoroutine("DoBlink");
+		StartCoroutine("DoBlink");
 	}
 	
 	IEnumerator DoBlink()	{
@@ -287,7 +288,7 @@ public class JellyFace : MonoBehaviour {	//젤리 표정 실행 스크립트.
 		_time = 0;
 		
 		// Int range 0 to 4: 0 or 1 gives a fast blink (2 in 5), 4 gives Sukso (1 in 5), and 2 or 3
-		// leave the face as it was with blinking off.
+		// go back to blinking.
 		int rnd = Random.Range(0, 5);	//숙숙 표정 또는 빠른 눈 깜빡임..
 		if(rnd == 0 || rnd == 1)	{
 			faceState = FaceStates.fastblink;	//빠른 눈 깜빡임 실행..
@@ -296,6 +297,10 @@ public class JellyFace : MonoBehaviour {	//젤리 표정 실행 스크립트.
 		else if(rnd == 4)	{
 			faceState = FaceStates.Sukso;
 			StartCoroutine(DoSukso());
+		}
+		else	{
+			canBlink = true;
+			BlinkControl();
 		}
 	}
 	
