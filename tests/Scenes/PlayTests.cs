@@ -63,11 +63,30 @@ public class PlayTests : GameTest
 		Assert.Same(balloon, Cannon.saveBall[0]);
 		Assert.True(Shown("Trail0(Clone)"));
 		EngineHost.Touch(balloon, Find("Ground"));
+		EngineHost.Part(balloon, Find("Ground"));
+		EngineHost.Touch(balloon, Find("Ground"));
 		EngineHost.Run(1.1f);
 		Assert.Equal(home, balloon.transform.position);
 		Assert.True(balloon.rigidbody.isKinematic);
 		Assert.Null(Cannon.saveBall[0]);
 		Assert.Equal("ball0", Get<AudioControl>("_GameEngine").ballAudio.clip.name);
+		Assert.Equal(0, GameInfo.ballCount);
+	}
+
+	[Fact]
+	public void ABalloonThatLeavesThePlayAreaComesBackAndItsTrailStops()
+	{
+		StartLevel1();
+		GameObject balloon = Cannon.balloon[0];
+		Vector3 home = balloon.transform.position;
+		Shoot();
+		EngineHost.Run(0.2f);
+		balloon.transform.position = new Vector3(60f, 0f, 0f);
+		EngineHost.Run(0.1f);
+		Assert.Equal(home, balloon.transform.position);
+		int segments = GameObject.Find("Trail0(Clone)").transform.childCount;
+		EngineHost.Run(0.5f);
+		Assert.Equal(segments, GameObject.Find("Trail0(Clone)").transform.childCount);
 	}
 
 	[Fact]
@@ -92,11 +111,16 @@ public class PlayTests : GameTest
 	public void AJellyHitByAFastBalloonReacts()
 	{
 		StartLevel1();
-		Shoot();
-		EngineHost.Run(0.2f);
 		JellyFace face = Get<JellyFace>("Jelly_0/Face");
-		EngineHost.Touch(Cannon.balloon[0], Find("Jelly_0/Dummy_0_1"));
-		EngineHost.Run(1.2f);
+		// Two reactions in five only restart the blinking, so balloons, each with its own name,
+		// hit in turn until one shows.
+		for (int i = 0; i < 10 && face.canBlink; i++)
+		{
+			Shoot();
+			EngineHost.Run(0.3f);
+			EngineHost.Touch(Cannon.balloon[i], Find("Jelly_0/Dummy_0_1"));
+			EngineHost.Run(1.2f);
+		}
 		Assert.False(face.canBlink);
 	}
 
@@ -241,6 +265,18 @@ public class PlayTests : GameTest
 		EngineHost.Touch(Find("Jelly_0"), Find("BottomDead"));
 		MergeJellies();
 		Assert.False(Shown("Complete(Clone)"));
+	}
+
+	[Fact]
+	public void AFailThatWaitsAfterTheLastMergeLeavesTheCompletePanel()
+	{
+		StartLevel1();
+		EngineHost.Touch(Find("Jelly_0/Merge"), Find("Jelly_1/Merge"));
+		EngineHost.Run(1f);
+		Assert.Equal(GameInfo.GameStates.complete, GameInfo.gameState);
+		Get<GameEngine>("_GameEngine").LevelFailed(1);
+		EngineHost.Run(4f);
+		Assert.True(Shown("Complete(Clone)") && !Shown("Failed(Clone)"));
 	}
 
 	[Fact]
