@@ -6,7 +6,7 @@ public class UIBallControl : MonoBehaviour
     bool canRun = true;
 	void Start()
     {
-        StartCoroutine(BallMoving());
+        StartCoroutine("BallMoving");
     }
 
 	public void RunOrNot(bool boo)
@@ -14,7 +14,8 @@ public class UIBallControl : MonoBehaviour
         if(boo)
         {
             canRun = true;
-            StartCoroutine(BallMoving());
+            StopCoroutine("BallMoving");
+            StartCoroutine("BallMoving");
         }
         else
         {

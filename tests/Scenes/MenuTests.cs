@@ -106,6 +106,19 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void ThePack3BallRestartedGetsOneImpulseAtATime()
+	{
+		PlayerPrefs.SetString("PlayMaxLevel", "1|21|41|0|");
+		PlayerPrefs.SetString("PackageOpen", "1|1|1|0|");
+		OpenPackScreen();
+		Swipe(true);
+		Swipe(true);
+		Get<UIBallControl>("UIBall1(Clone)").RunOrNot(true);
+		EngineHost.Run(3.1f);
+		Assert.Equal(100f, Get<Rigidbody>("UIBall1(Clone)").velocity.y);
+	}
+
+	[Fact]
 	public void ATapOnAnOpenPackOpensItsLevelListAndBackReturnsToItsPage()
 	{
 		PlayerPrefs.SetString("PlayMaxLevel", "1|21|0|0|");
