@@ -24,10 +24,12 @@ public class UIMoreControl : MonoBehaviour
         if(boo)
         {
             canMove = true;
-            // Each true call starts new loops. A call made before the old loops see canMove false
-            // leaves two of each running.
-            StartCoroutine(PolyMoving());
-            StartCoroutine(FrogMoving());
+            // Each true call stops the old loops and starts them again, so only one of each runs
+            // even when the old ones have not yet seen canMove false.
+            StopCoroutine("PolyMoving");
+            StopCoroutine("FrogMoving");
+            StartCoroutine("PolyMoving");
+            StartCoroutine("FrogMoving");
             egg.rigidbody.isKinematic = false;
             egg.rigidbody.AddForce(Vector3.up * 20, ForceMode.Impulse);
         }

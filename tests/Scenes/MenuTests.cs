@@ -106,6 +106,25 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void TheMorePageRestartedMidWaitRunsOneFrogLoop()
+	{
+		OpenPackScreen();
+		UIMoreControl more = Get<UIMoreControl>("MorePage");
+		more.RunOrNot(true);
+		EngineHost.Run(0.05f);
+		more.RunOrNot(false);
+		more.RunOrNot(true);
+		int last = 0;
+		for (int i = 0; i < 20; i++)
+		{
+			EngineHost.Step();
+			int frame = System.Array.IndexOf(more.frogTex, Get<Renderer>("Frog").material.mainTexture);
+			Assert.InRange(frame - last, -1, 1);
+			last = frame;
+		}
+	}
+
+	[Fact]
 	public void ThePack3BallRestartedGetsOneImpulseAtATime()
 	{
 		PlayerPrefs.SetString("PlayMaxLevel", "1|21|41|0|");
