@@ -39,6 +39,7 @@ public class SRDetector : MonoBehaviour {
                 Transform _tempTransform = gameObject.transform;
                 _reX = _tempTransform.localScale.x * _rateX;
                 _reY = _tempTransform.localScale.y * _rateY;
+                _tempTransform.localScale = new Vector3(_reX, _reY, _tempTransform.localScale.z);
             }
             else
                 return;

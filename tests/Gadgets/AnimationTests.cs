@@ -239,17 +239,20 @@ public class AnimationTests : GadgetTest
 	}
 
 	[Fact]
-	public void SRDetectorScalesTheGuiInsetToTheScreen()
+	public void SRDetectorScalesTheGuiInsetOrTheObjectToTheScreen()
 	{
 		EngineHost.SetScreen(1440, 1280);
 		GUITexture gui = null;
+		Transform plain = null;
 		Build(() =>
 		{
 			gui = Scenes.Obj("Gui", null).AddComponent<GUITexture>();
 			gui.pixelInset = new Rect(10f, 20f, 30f, 40f);
 			gui.gameObject.AddComponent<SRDetector>();
+			plain = Scenes.Obj("Plain", null).AddComponent<SRDetector>().transform;
 		});
 		Assert.Equal(new Rect(15f, 40f, 45f, 80f), gui.pixelInset);
+		Assert.Equal(new Vector3(1.5f, 2f, 1f), plain.localScale);
 	}
 
 	[Fact]
