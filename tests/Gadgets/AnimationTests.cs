@@ -229,13 +229,16 @@ public class AnimationTests : GadgetTest
 	public void On1024WideScreensSRManagerStretchesTheObjectButNotItsChildren()
 	{
 		EngineHost.SetScreen(1024, 768);
-		SRManager sr = Make<SRManager>("Sign", s => { s._scale = false; s.notApplyChild = true; }, 10f, 5f);
-		Transform child = null;
-		Build(() => child = Scenes.Sprite("Child", sr.transform, 1f).transform);
-		Frames(1);
-		Near(new Vector3(10.67f, 6f, 0f), sr.transform.position, 0.001f);
-		Near(new Vector3(1.067f, 1.2f, 1f), sr.transform.localScale, 0.001f);
-		Near(new Vector3(1.1f, 1.1f, 1.1f), child.lossyScale, 0.001f);
+		foreach (bool scale in new[] { false, true })
+		{
+			SRManager sr = Make<SRManager>("Sign", s => { s._scale = scale; s.notApplyChild = true; }, 10f, 5f);
+			Transform child = null;
+			Build(() => child = Scenes.Sprite("Child", sr.transform, 1f).transform);
+			Frames(1);
+			Near(new Vector3(10.67f, 6f, 0f), sr.transform.position, 0.001f);
+			Near(new Vector3(1.067f, 1.2f, 1f), sr.transform.localScale, 0.001f);
+			Near(new Vector3(1.1f, 1.1f, 1.1f), child.lossyScale, 0.001f);
+		}
 	}
 
 	[Fact]
