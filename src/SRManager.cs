@@ -24,7 +24,7 @@ public class SRManager : MonoBehaviour {
 				float _y = temp.y * 1.2f;
 				myTransform.position = new Vector3(_x, _y, temp.z);
 			}
-			if(_scale && !notApplyChild){
+			if(_scale && (!notApplyChild || myTransform.childCount == 0)){
 				Vector3 temp = myTransform.localScale;
 				float _x = temp.x * 1.067f;
 				float _y = temp.y * 1.2f;
