@@ -39,7 +39,12 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parentTransform == null ? _localPosition : parentTransform.TransformPoint(_localPosition); }
+			get
+			{
+				if (destroyed)
+					throw new System.InvalidOperationException("The Transform of " + name + " has been destroyed but is still read.");
+				return parentTransform == null ? _localPosition : parentTransform.TransformPoint(_localPosition);
+			}
 			set { _localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
 		}
 
