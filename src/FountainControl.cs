@@ -69,7 +69,7 @@ public class FountainControl : MonoBehaviour
        // their rest heights of y -10 and y -15.
        if(firstStep)
        {
-           if(jelly.position.y < -10.0f)
+           if(jelly != null && jelly.position.y < -10.0f)
            {
                jelly.Translate(Vector3.up*Time.deltaTime*5.0f);
            }

@@ -216,6 +216,8 @@ public class LaunchersTests : GadgetTest
 		Assert.Equal("low", fountain.audio.clip.name);
 		Assert.InRange(fountain.transform.GetChild(0).particleEmitter.localVelocity.y, 9f, 10f);
 		Assert.InRange(lift.transform.position.y, -15f, -14f);
+		UnityEngine.Object.Destroy(jelly);
+		Frames(2);
 		Assert.Empty(EngineHost.Errors);
 	}
 
