@@ -12,15 +12,15 @@ public class ParticleTest : MonoBehaviour {
 	private Transform myTransform;
 	
 	/// <summary>
-	/// Three spawn slots 0.1 apart along x, taken from this object's own local position.
+	/// Three spawn slots 0.1 apart along x, around this object's own origin.
 	/// </summary>
 	private Vector3[] pos = new Vector3[3];	
 	
 	void Start () {
 		myTransform = transform;
-		pos[0] = new Vector3(myTransform.localPosition.x-0.1f,myTransform.localPosition.y,myTransform.localPosition.z);
-		pos[1] = new Vector3(myTransform.localPosition.x,myTransform.localPosition.y,myTransform.localPosition.z);
-		pos[2] = new Vector3(myTransform.localPosition.x+0.1f,myTransform.localPosition.y,myTransform.localPosition.z);
+		pos[0] = new Vector3(-0.1f,0,0);
+		pos[1] = Vector3.zero;
+		pos[2] = new Vector3(0.1f,0,0);
 		
 		StartCoroutine(CreateWater());
 	}

@@ -283,7 +283,7 @@ public class AnimationTests : GadgetTest
 	[Fact]
 	public void ParticleTestSpawnsItsCountLeftCentreRightUnderItself()
 	{
-		ParticleTest spawner = Make<ParticleTest>("Spawner", p => { p._water = Scenes.Prefab(Scenes.Sprite("Water", null)); p.createCnt = 4; });
+		ParticleTest spawner = Make<ParticleTest>("Spawner", p => { p._water = Scenes.Prefab(Scenes.Sprite("Water", null)); p.createCnt = 4; }, 2f, 3f);
 		Frames(60);
 		float[] x = new float[spawner.transform.childCount];
 		for (int i = 0; i < x.Length; i++)
