@@ -31,7 +31,8 @@ public class TrampolineControl : MonoBehaviour
         _line = this.GetComponent<LineRenderer>();
         // There is one vertex per segment, because Update sets vertex i from trampo[i].
         _line.SetVertexCount(trampoLength);
-        // This is the horizontal part of every launch impulse. Only cases 0 and 14 change it.
+        // This is the horizontal part of every launch impulse. Only cases 0 and 14 change it, for
+        // their own bounce: ApplyTiming sets it again before each switch.
         xPower = 300;
     }
 
@@ -63,6 +64,7 @@ public class TrampolineControl : MonoBehaviour
         // responding.
         string[] strSplit = str.Split("_"[0]);
         int idx = int.Parse(strSplit[1]);
+        xPower = 300;
 
         // Cases 1 to 7 dip segments 1 through 2n−1 in a triangle that peaks at n×0.1 on segment n.
         // Cases 8 to 13 dip toward segment 13 instead. Hits nearer the middle give a deeper dip

@@ -70,6 +70,8 @@ public class LaunchersTests : GadgetTest
 			dummy.AddComponent<SphereCollider>();
 		});
 		Frames(1);
+		EngineHost.Touch(segs[0], dummy);
+		EngineHost.Run(0.2f);
 		EngineHost.Touch(segs[3], dummy);
 		Near(new Vector3(300f, 750f, 0f), ball.rigidbody.velocity, 0.01f);
 		Frames(1);
