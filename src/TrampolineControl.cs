@@ -164,7 +164,7 @@ public class TrampolineControl : MonoBehaviour
                 trampo[9].transform.position += Vector3.down * 0.5f;
                 trampo[10].transform.position += Vector3.down * 0.4f;
                 trampo[11].transform.position += Vector3.down * 0.3f;
-                trampo[12].transform.position += Vector3.down * 0.1f;
+                trampo[12].transform.position += Vector3.down * 0.2f;
                 trampo[13].transform.position += Vector3.down * 0.1f;
                 yPower = 650;
                 break;
