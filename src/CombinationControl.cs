@@ -92,10 +92,13 @@ public class CombinationControl : MonoBehaviour
 	
 	/// <summary>
 	/// idx is 1 to 4 from CombinationNum, and cnt counts the digits matched so far. A wrong digit
-	/// fails the level and marks that button, but cnt does not advance.
+	/// fails the level and marks that button, but cnt does not advance. Once all four are matched,
+	/// further hits do nothing.
 	/// </summary>
 	public void SetNum(int idx)
 	{
+		if(cnt == 4)
+			return;
 		if(uniNum[cnt] == idx)
 		{
 			check[cnt] = true;			
