@@ -37,7 +37,7 @@ public class DropletEyeControl : MonoBehaviour
 			rightEye.transform.localPosition = new Vector3(-0.4f, 0.5f, 0.02f);
 			yield return new WaitForSeconds(rotTime);	
 			leftEye.transform.localPosition = new Vector3(0.1f, 0.1f, 0.02f);
-			rightEye.transform.localPosition = new Vector3(-0.7f, 0.1f, 0.02f);
+			rightEye.transform.localPosition = new Vector3(-0.1f, 0.1f, 0.02f);
 			yield return new WaitForSeconds(rotTime);	
 			leftEye.transform.localPosition = new Vector3(0.4f, -0.3f, 0.02f);
 			rightEye.transform.localPosition = new Vector3(-0.4f, -0.3f, 0.02f);		
