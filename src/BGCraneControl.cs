@@ -13,14 +13,14 @@ public class BGCraneControl : MonoBehaviour {
 	void Start () {
 		ps = GetComponent<PackedSprite>();
 		
-		StartCoroutine(PlayCrane());
+		StartCoroutine("PlayCrane");
 		
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		// Pause stops the animation and ends the loop, and returning to play starts a fresh loop.
-		// checkOne makes each switch act only once.
+		// Pause stops the animation and ends the loop, and returning to play stops any loop still in
+		// its wait and starts a fresh one. checkOne makes each switch act only once.
 		if(GameInfo.gameState == GameInfo.GameStates.pause && checkOne)
 		{
 			checkOne=false;
@@ -29,7 +29,8 @@ public class BGCraneControl : MonoBehaviour {
 		}else if(GameInfo.gameState == GameInfo.GameStates.play && !checkOne){
 			checkOne = true;
 			temp = true;
-			StartCoroutine(PlayCrane());
+			StopCoroutine("PlayCrane");
+			StartCoroutine("PlayCrane");
 		}
 	}
 	
