@@ -13,6 +13,7 @@ public class CartControl : MonoBehaviour
 	void Start () 
 	{
 		myTransform = transform;	
+		previousX = myTransform.position.x;
 	}
 	
 	void Update () 
