@@ -16,6 +16,8 @@ public class BGCloudControl : MonoBehaviour {
 	
 	public bool toRight = true;
 	
+	private bool waiting = false;
+	
 	// Use this for initialization
 	void Start () {
 		myTransform = transform;
@@ -31,7 +33,8 @@ public class BGCloudControl : MonoBehaviour {
 			if(myTransform.position.x < limit)
 			{
 				myTransform.Translate(speed*Time.deltaTime,0,0,Space.World);
-			}else{
+			}else if(!waiting){
+				waiting = true;
 				StartCoroutine(TimingRight());
 			
 			}
@@ -41,7 +44,8 @@ public class BGCloudControl : MonoBehaviour {
 			if(myTransform.position.x > -limit)
 			{
 				myTransform.Translate(-speed*Time.deltaTime,0,0,Space.World);
-			}else{
+			}else if(!waiting){
+				waiting = true;
 				StartCoroutine(TimingLeft());
 			
 			}
@@ -56,6 +60,7 @@ public class BGCloudControl : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 		
 		myTransform.position = new Vector3(-limit,savePosition.y,savePosition.z);
+		waiting = false;
 	}
 	
 	IEnumerator TimingLeft(){
@@ -63,6 +68,7 @@ public class BGCloudControl : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 		
 		myTransform.position = new Vector3(limit,savePosition.y,savePosition.z);
+		waiting = false;
 		
 		
 	}

@@ -50,8 +50,10 @@ public class AnimationTests : GadgetTest
 		Transform cloud = Make<BGCloudControl>("Cloud", c => { c.limit = 5f; c.speed = 30f; }, 4f, 3f, 2f).transform;
 		Frames(60);
 		Near(new Vector3(5f, 3f, 2f), cloud.position, 0.001f);
-		Frames(70);
+		Frames(63);
 		Near(new Vector3(-5f, 3f, 2f), cloud.position, 0.001f);
+		Frames(7);
+		Near(new Vector3(-1.5f, 3f, 2f), cloud.position, 0.001f);
 	}
 
 	[Fact]
