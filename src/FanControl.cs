@@ -26,7 +26,8 @@ public class FanControl : MonoBehaviour
 	IEnumerator FanTiming()
 	{
 		yield return new WaitForSeconds(0.3f);
-		audio.Play();
+		if(!GameInfo.mute)
+			audio.Play();
 	}
 	
 	void Update () 
