@@ -50,7 +50,7 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
-	public void AReleaseFiresABalloonThatTrailsPopsOnTheGroundAndComesBack()
+	public void AReleaseFiresABalloonThatTrailsPopsOnTheGroundOrLeavesTheAreaAndComesBack()
 	{
 		StartLevel1();
 		GameObject balloon = Cannon.balloon[0];
@@ -71,14 +71,6 @@ public class PlayTests : GameTest
 		Assert.Null(Cannon.saveBall[0]);
 		Assert.Equal("ball0", Get<AudioControl>("_GameEngine").ballAudio.clip.name);
 		Assert.Equal(0, GameInfo.ballCount);
-	}
-
-	[Fact]
-	public void ABalloonThatLeavesThePlayAreaComesBackAndItsTrailStops()
-	{
-		StartLevel1();
-		GameObject balloon = Cannon.balloon[0];
-		Vector3 home = balloon.transform.position;
 		Shoot();
 		EngineHost.Run(0.2f);
 		balloon.transform.position = new Vector3(60f, 0f, 0f);
