@@ -18,24 +18,24 @@ public class ObstacleControl : MonoBehaviour {
 		int temp=Random.Range(0,2);
 		if(temp==0)
 		{
-			GameObject tempObj=Instantiate(obstacles[1]) as GameObject;//cementµ¿ÀÚ
+			GameObject tempObj=Instantiate(obstacles[1]) as GameObject;//cement동자
 			tempObj.transform.localPosition=new Vector3(-54.0f,cementYPos,0.0f);
 		}
 		else
 		{
-			GameObject tempObj=Instantiate(obstacles[3]) as GameObject;//³Ê¼¼
+			GameObject tempObj=Instantiate(obstacles[3]) as GameObject;//너세
 			tempObj.transform.localPosition=new Vector3(-54.0f,boxYPos,0.0f);
 		}
 				
 		temp=Random.Range(0,2);
 		if(temp==0)
 		{
-			GameObject tempObj=Instantiate(obstacles[1]) as GameObject;//cementµ¿ÀÚ
+			GameObject tempObj=Instantiate(obstacles[1]) as GameObject;//cement동자
 			tempObj.transform.localPosition=new Vector3(-98.0f,cementYPos,0.0f);
 		}
 		else
 		{
-			GameObject tempObj=Instantiate(obstacles[3]) as GameObject;//³Ê¼¼
+			GameObject tempObj=Instantiate(obstacles[3]) as GameObject;//너세
 			tempObj.transform.localPosition=new Vector3(-98.0f,boxYPos,0.0f);
 		}
 	}

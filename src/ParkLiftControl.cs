@@ -19,12 +19,12 @@ public class ParkLiftControl : MonoBehaviour
 	public float _from=-21.0f;
 	public float _to=14.0f;	
 	
-	private float upSpeed=10.0f;//»ó½Â ¼Óµµ
-	private float downSpeed=10.0f;//ÇÏ°­ ¼Óµµ
-	private float delay=0.5f;//Á¤Áö´Ü°è
+	private float upSpeed=10.0f;//상승 속도
+	private float downSpeed=10.0f;//하강 속도
+	private float delay=0.5f;//정지단계
 	private bool canMove=false;
-	private bool check1=true;//ÇÏ´Ü¿¡ Ä«¸Þ¶ó°¡ ±îÁö ¹º°¡ ¹º°¡ »Ì¾Æ³»´Â ¿ëµµ
-	private bool check2=true;//»ó´Ü¿¡ Ä«¸Þ¶ó°¡ ±îÁö ¹º°¡ ¹º°¡ »Ì¾Æ³»´Â ¿ëµµ
+	private bool check1=true;//하단에 카메라가 까지 뭔가 뭔가 뽑아내는 용도
+	private bool check2=true;//상단에 카메라가 까지 뭔가 뭔가 뽑아내는 용도
 	private bool apply=true;
 	
 	Transform myTransform;
@@ -106,7 +106,7 @@ public class ParkLiftControl : MonoBehaviour
 	/// apply is false while a run is active, so calls made mid-run are ignored. idx 0 is the
 	/// highest run and the only one that rings the bell.
 	/// </summary>
-	public void SetValue(int idx)//ÃàÀåÄÚ½º ½Ã°¡
+	public void SetValue(int idx)//축장코스 시가
 	{
 		if(apply)
 		{
@@ -151,11 +151,11 @@ public class ParkLiftControl : MonoBehaviour
 	/// Flashes the lamp between lamps[1] and lamps[2] ten times, 0.1 s per cycle, which is about 1
 	/// s, then leaves it on lamps[0].
 	/// </summary>
-	IEnumerator RingBell()//¿ë·© Áß¿¡ ¶³¾î ÁöÇÏÇÏ¸é
+	IEnumerator RingBell()//용랭 중에 떨어 지하하면
 	{
 		yield return new WaitForSeconds(1.0f);
 		iTween.ShakePosition(bell,iTween.Hash("amount", new Vector3(0.5f,0.5f,0.0f),"time",1.5f));
-		_audio.PlayAudio(2);//·¥¶§
+		_audio.PlayAudio(2);//램때
 		bool temp=true;
 		int cnt=0;
 		while(temp)

@@ -59,7 +59,7 @@ public class PauseMenuControl : MonoBehaviour
 			checkOne=false;
 			TouchObject(myhit.collider.name);
 		}
-		else if(Input.GetKeyDown(KeyCode.Escape)&&GameInfo.isPause)//¿©±â±îÁö´Â µØ°æÆîÀÌ
+		else if(Input.GetKeyDown(KeyCode.Escape)&&GameInfo.isPause)//여기까지는 뒈경펼이
 		{
 			// Escape behaves exactly like the X button, but only while the game is paused.
 			TouchObject("XBtn");
@@ -121,7 +121,7 @@ public class PauseMenuControl : MonoBehaviour
 			}
 			checkOne=true;
 		}
-		else//¿©±â¼­ ¸Þ´º ¹Ù²®ÁÙ¶§ Ã¼Å©¿ø ¸ðÀº´Ù.
+		else//여기서 메뉴 바껍줄때 체크원 모은다.
 		{
 			checkOne=true;
 		}

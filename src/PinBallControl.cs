@@ -7,14 +7,14 @@ using System.Collections;
 /// </summary>
 public class PinBallControl : MonoBehaviour
 {
-	public bool centerLeft=false;//ÁßÃþÀÏ¶§ Ã¼Å©
-	public float wantAngle=45.0f;//¾îº¸¿ë½Ã°£
-	public Vector3 _direction;//¾î´À¹æÇâÀ¸·Î ÁÖÀÚ
-	public float _power=80.0f;//ÆÄ¿ö
-	private bool canFire=true;//¶³¾îÁ³´ÂÁö Ã¼Å©
-	public float originalAngle;//¿øº»°¢µµ°ª
+	public bool centerLeft=false;//중층일때 체크
+	public float wantAngle=45.0f;//어보용시간
+	public Vector3 _direction;//어느방향으로 주자
+	public float _power=80.0f;//파워
+	private bool canFire=true;//떨어졌는지 체크
+	public float originalAngle;//원본각도값
 	
-	private float savePower;//º¸°ü
+	private float savePower;//보관
 	private AudioControl _audio;
 	
 	void Start()
@@ -28,7 +28,7 @@ public class PinBallControl : MonoBehaviour
 	IEnumerator StartMoving()
 	{
 		yield return new WaitForSeconds(0.3f);
-		_audio.PlayAudio(20);//½³Ä¡ÆÞ
+		_audio.PlayAudio(20);//슁치펄
 		// Intro wiggle. centerLeft only mirrors the rotation signs.
 		if(centerLeft)
 		{
@@ -48,7 +48,7 @@ public class PinBallControl : MonoBehaviour
 	{
 		// canFire stays false for about 0.6 s after a kick, so one flipper swing pushes only one
 		// object.
-		if(_collider.gameObject.tag=="potan"&&canFire)//Æ÷Åº¶û Ãæµ¹Çß´Ù¸é
+		if(_collider.gameObject.tag=="potan"&&canFire)//포탄랑 충돌했다면
 		{
 			canFire=false;
 			StartCoroutine(PinBallTiming(_collider.gameObject,false));
@@ -58,8 +58,8 @@ public class PinBallControl : MonoBehaviour
 			canFire=false;
 			StartCoroutine(PinBallTiming(_collider.gameObject,false));
 		}
-		else if(canFire&&_collider.gameObject.layer>=18&&_collider.gameObject.layer<=21&&_collider.gameObject.tag!="merge")//bubble,merge¾ÈµÊ
-		{//ÇÑ¹ø¹âÀª bubble,merge°¡ ¾Æ´Ò°æ¿ì¸¸ ÈÞÁö·Î ÀÛµ¿
+		else if(canFire&&_collider.gameObject.layer>=18&&_collider.gameObject.layer<=21&&_collider.gameObject.tag!="merge")//bubble,merge안됨
+		{//한번밟윌 bubble,merge가 아닐경우만 휴지로 작동
 			canFire=false;
 			// The impulse goes to the hit collider's parent, which must have a rigidbody.
 			StartCoroutine(PinBallTiming(_collider.gameObject.transform.parent.gameObject,true));
@@ -78,14 +78,14 @@ public class PinBallControl : MonoBehaviour
 		
 		_audio.PlayAudio(20);
 		
-		if(centerLeft)//´ëÇÎ³ëµé
+		if(centerLeft)//대핑노들
 		{
 			iTween.RotateTo(gameObject,iTween.Hash("rotation",new Vector3(0.0f,0.0f,wantAngle),"time",0.5f,"islocal",true));
 			obj.rigidbody.AddForce(_direction*_power,ForceMode.Impulse);
 			
 			
 		}
-		else//°¡´Ã²Þ
+		else//가늘꿈
 		{
 			iTween.RotateTo(gameObject,iTween.Hash("rotation",new Vector3(0.0f,0.0f,-wantAngle),"time",0.5f,"islocal",true));
 			obj.rigidbody.AddForce(_direction*_power,ForceMode.Impulse);
@@ -96,7 +96,7 @@ public class PinBallControl : MonoBehaviour
 		iTween.RotateTo(gameObject,iTween.Hash("rotation",new Vector3(0.0f,0.0f,originalAngle),"time",0.5f,"islocal",true));
 	
 		yield return new WaitForSeconds(0.3f);
-		//º¹±¸
+		//복구
 		canFire=true;
 	}
 }

@@ -6,7 +6,7 @@ using System;
 /// </summary>
 public class PlayerPrefsX : MonoBehaviour 
 {
- public static void GetGameData() // GameInfodataÀÇ ÀúÀåµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀÐ¾î¿Â´Ù.
+ public static void GetGameData() // GameInfodata의 저장된게임 데이터를 읽어온다.
  {
      string[] gameInfo;
      gameInfo = PlayerPrefsX.GetStringArray("GameData",'|');
@@ -24,7 +24,7 @@ public class PlayerPrefsX : MonoBehaviour
      }      
  }
  
- public static void SetGameData()// ÀúµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀúÀåÇÑ´Ù.
+ public static void SetGameData()// 저된게임 데이터를 저장한다.
  {
 	string[] gameInfo=new string[5];
 	
@@ -36,7 +36,7 @@ public class PlayerPrefsX : MonoBehaviour
 	PlayerPrefsX.SetStringArray("GameData",gameInfo,'|');
  }
  
- public static void GetPackData1() // GameInfodataÀÇ ÀúÀåµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀÐ¾î¿Â´Ù.
+ public static void GetPackData1() // GameInfodata의 저장된게임 데이터를 읽어온다.
  {
      string[] packInfo;
      packInfo = PlayerPrefsX.GetStringArray("PackInfo1",'|');
@@ -48,7 +48,7 @@ public class PlayerPrefsX : MonoBehaviour
      }      
  }
  
- public static void SetPackData1()// ÀúµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀúÀåÇÑ´Ù.
+ public static void SetPackData1()// 저된게임 데이터를 저장한다.
  {
 	string[] packInfo=new string[1];
 	
@@ -56,7 +56,7 @@ public class PlayerPrefsX : MonoBehaviour
 	PlayerPrefsX.SetStringArray("PackInfo1",packInfo,'|');
  }
  
- public static void GetPackData2() // GameInfodataÀÇ ÀúÀåµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀÐ¾î¿Â´Ù.
+ public static void GetPackData2() // GameInfodata의 저장된게임 데이터를 읽어온다.
  {
      string[] packInfo;
      packInfo = PlayerPrefsX.GetStringArray("PackInfo2",'|');
@@ -67,7 +67,7 @@ public class PlayerPrefsX : MonoBehaviour
      }      
  }
  
-  public static void SetPackData2()// ÀúµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀúÀåÇÑ´Ù.
+  public static void SetPackData2()// 저된게임 데이터를 저장한다.
  {
 	string[] packInfo=new string[1];
 	
@@ -75,7 +75,7 @@ public class PlayerPrefsX : MonoBehaviour
 	PlayerPrefsX.SetStringArray("PackInfo2",packInfo,'|');
  }
  
- public static void GetPackData3() // GameInfodataÀÇ ÀúÀåµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀÐ¾î¿Â´Ù.
+ public static void GetPackData3() // GameInfodata의 저장된게임 데이터를 읽어온다.
  {
      string[] packInfo;
      packInfo = PlayerPrefsX.GetStringArray("PackInfo3",'|');
@@ -86,7 +86,7 @@ public class PlayerPrefsX : MonoBehaviour
      }      
  }
  
-  public static void SetPackData4()// ÀúµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀúÀåÇÑ´Ù.
+  public static void SetPackData4()// 저된게임 데이터를 저장한다.
  {
 	string[] packInfo=new string[1];
 	
@@ -94,7 +94,7 @@ public class PlayerPrefsX : MonoBehaviour
 	PlayerPrefsX.SetStringArray("PackInfo4",packInfo,'|');
  }
  
- public static void GetPackData4() // GameInfodataÀÇ ÀúÀåµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀÐ¾î¿Â´Ù.
+ public static void GetPackData4() // GameInfodata의 저장된게임 데이터를 읽어온다.
  {
      string[] packInfo;
      packInfo = PlayerPrefsX.GetStringArray("PackInfo4",'|');
@@ -105,7 +105,7 @@ public class PlayerPrefsX : MonoBehaviour
      }      
  }
  
-  public static void SetPackData3()// ÀúµÈ°ÔÀÓ µ¥ÀÌÅÍ¸¦ ÀúÀåÇÑ´Ù.
+  public static void SetPackData3()// 저된게임 데이터를 저장한다.
  {
 	string[] packInfo=new string[1];
 	

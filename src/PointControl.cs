@@ -25,13 +25,13 @@ public class PointControl : MonoBehaviour
 	
 	void Update () 
 	{
-		if(GameInfo.gameState==GameInfo.GameStates.complete)//¹ü¿ë
+		if(GameInfo.gameState==GameInfo.GameStates.complete)//범용
 		{
 			Destroy(gameObject);
 		}
 		else if(!GameInfo.isPause)
 		{
-			if(handTrans.localPosition.x>=limitX2&&callOne)//ÇÑ¹ø¸¸ ¿À°Ô
+			if(handTrans.localPosition.x>=limitX2&&callOne)//한번만 오게
 			{
 				callOne=false;
 				turnDir=true;			

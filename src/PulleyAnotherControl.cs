@@ -39,7 +39,7 @@ public class PulleyAnotherControl : MonoBehaviour
 	
 	public void MoveObject(int idx)
 	{
-		if(idx==0)//ÇÏ°­½Ã
+		if(idx==0)//하강시
 		{
 			if(cnt==0)
 			{
@@ -66,7 +66,7 @@ public class PulleyAnotherControl : MonoBehaviour
 				iTween.MoveTo(_target1,iTween.Hash("position",movePosition1[4],"time",1.0f));
 				cnt++;
 			}
-			else if(cnt==4)//¿©±â¼­ ´ÙÀ½ ÀÞ.
+			else if(cnt==4)//여기서 다음 잗.
 			{
 			}
 		}

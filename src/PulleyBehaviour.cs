@@ -12,7 +12,7 @@ public class PulleyBehaviour : MonoBehaviour
 	public GameObject pivotA;
 	public GameObject pivotB;
 	
-	private float totalLength;//¼±¾ð: ´©ÀûÀ¸·Î Àû¿ë¡è
+	private float totalLength;//선언: 누적으로 적용↑
 	
 	void Start ()
 	{
@@ -40,9 +40,9 @@ public class PulleyBehaviour : MonoBehaviour
 			
 			float lengthToRemove = -(totalLength-lengthA-lengthB);
 			// Example: an excess of 2 with masses A=1 and B=3 moves A by 1.5 and B by 0.5.
-			float fractionA = lengthToRemove * (bodyB.mass/(bodyA.mass+bodyB.mass)); // ´õ¹«°Å¿î ÂÊÀÇ ÂÊÀÌ Àû°Ô ¿òÁ÷ÀÎ´Ù.
+			float fractionA = lengthToRemove * (bodyB.mass/(bodyA.mass+bodyB.mass)); // 더무거운 쪽의 쪽이 적게 움직인다.
 			float fractionB = lengthToRemove - fractionA;
-			bodyA.position = bodyA.position - (fractionA * directionA); // ´õ°¡º­¿î ÂÊÀÇ ÂÊÀÌ Á¡¸¸À»°¡Áö°í ´õ¸¹ÀÌ ¿òÁ÷ÀÎ´Ù
+			bodyA.position = bodyA.position - (fractionA * directionA); // 더가벼운 쪽의 쪽이 점만을가지고 더많이 움직인다
 			bodyB.position = bodyB.position - (fractionB * directionB);
 					
 		}
