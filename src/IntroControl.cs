@@ -90,8 +90,7 @@ public class IntroControl : MonoBehaviour
   private IEnumerator LoadLevelTiming()
   {
     // The legacy load call takes a build index.
-    AsyncOperation asyncOperation = Application.LoadLevelAsync(this.loadScene);
-    yield return (object) asyncOperation;
+    yield return Application.LoadLevelAsync(this.loadScene);
   }
 
   private IEnumerator CallLoadingTiming()
@@ -101,13 +100,13 @@ public class IntroControl : MonoBehaviour
     {
       this.tm.text = "loading";
       // 0.2 s per frame, so one full dot cycle takes 0.8 s.
-      yield return (object) new WaitForSeconds(0.2f);
+      yield return new WaitForSeconds(0.2f);
       this.tm.text = "loading.";
-      yield return (object) new WaitForSeconds(0.2f);
+      yield return new WaitForSeconds(0.2f);
       this.tm.text = "loading..";
-      yield return (object) new WaitForSeconds(0.2f);
+      yield return new WaitForSeconds(0.2f);
       this.tm.text = "loading...";
-      yield return (object) new WaitForSeconds(0.2f);
+      yield return new WaitForSeconds(0.2f);
     }
   }
 }
