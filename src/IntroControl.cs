@@ -25,28 +25,28 @@ public class IntroControl : MonoBehaviour
     // keeps the earlier index.
     switch (GameInfo.screenType)
     {
-      case 0:
+      case GameInfo.ScreenType.size_480x320:
         this.loadScene = 1;
         break;
-      case 1:
+      case GameInfo.ScreenType.size_960x640:
         this.loadScene = 1;
         break;
-      case 2:
+      case GameInfo.ScreenType.size_800x480:
         this.loadScene = 2;
         break;
-      case 3:
+      case GameInfo.ScreenType.size_854x480:
         this.loadScene = 3;
         break;
-      case 4:
+      case GameInfo.ScreenType.size_1280x720:
         this.loadScene = 4;
         break;
-      case 5:
+      case GameInfo.ScreenType.size_960x540:
         this.loadScene = 4;
         break;
-      case 6:
+      case GameInfo.ScreenType.size_1024x600:
         this.loadScene = 3;
         break;
-      case 7:
+      case GameInfo.ScreenType.size_1280x768:
         this.loadScene = 3;
         break;
     }
@@ -58,28 +58,28 @@ public class IntroControl : MonoBehaviour
   {
     switch (GameInfo.screenType)
     {
-      case 0:
+      case GameInfo.ScreenType.size_480x320:
         this.loadScene = 1;
         break;
-      case 1:
+      case GameInfo.ScreenType.size_960x640:
         this.loadScene = 1;
         break;
-      case 2:
+      case GameInfo.ScreenType.size_800x480:
         this.loadScene = 2;
         break;
-      case 3:
+      case GameInfo.ScreenType.size_854x480:
         this.loadScene = 3;
         break;
-      case 4:
+      case GameInfo.ScreenType.size_1280x720:
         this.loadScene = 4;
         break;
-      case 5:
+      case GameInfo.ScreenType.size_960x540:
         this.loadScene = 4;
         break;
-      case 6:
+      case GameInfo.ScreenType.size_1024x600:
         this.loadScene = 3;
         break;
-      case 7:
+      case GameInfo.ScreenType.size_1280x768:
         this.loadScene = 3;
         break;
     }
