@@ -286,8 +286,8 @@ public class SwipeControl : MonoBehaviour {
 		// A release in the bottom-right corner (right 20% of the width, bottom 13% of the height)
 		// returns to the main menu. This runs even when controlEnabled is false.
 		if(Input.GetMouseButtonUp(0)){
-			float mouseX = (float)(Input.mousePosition.x / _width);
-			float mouseY = (float)(Input.mousePosition.y / _height);
+			float mouseX = Input.mousePosition.x / _width;
+			float mouseY = Input.mousePosition.y / _height;
 			if(mouseX > 0.8f && mouseX < 1.0f &&
 				mouseY > 0.0f && mouseY < 0.13f){
 				GameObject.Find("_GameEngine").GetComponent<MenuControl>().GenerateMenu("main");
