@@ -16,48 +16,48 @@ public class LevelListsControl : MonoBehaviour {
 	// Use this for initialization
 	private void Awake () {
 		GameInfo.gameState = GameInfo.GameStates.menu;
-		int t = 0;
+		int stars = 0;
 		
 		switch(GameInfo.currentPackage) {
 			case 1:
 				if(GameInfo.packInfo1 != null) {
 					// Each PackInfo entry is "/"-separated with the star count in the third field;
 					// exactly 20 entries per pack are read.
-					string[] tp = PlayerPrefsX.GetStringArray("PackInfo1", '|');
+					string[] packEntries = PlayerPrefsX.GetStringArray("PackInfo1", '|');
 					
 					for(int i = 0; i < 20; i++) {
-						string[] tq = tp[i].Split("/"[0]);
-						t += int.Parse(tq[2]);
+						string[] fields = packEntries[i].Split("/"[0]);
+						stars += int.Parse(fields[2]);
 					}
 				}
 				break;
 			case 2:
 				if(GameInfo.packInfo2 != null) {
-					string[] tp = PlayerPrefsX.GetStringArray("PackInfo2", '|');
+					string[] packEntries = PlayerPrefsX.GetStringArray("PackInfo2", '|');
 					
 					for(int i = 0; i < 20; i++) {
-						string[] tq = tp[i].Split("/"[0]);
-						t += int.Parse(tq[2]);
+						string[] fields = packEntries[i].Split("/"[0]);
+						stars += int.Parse(fields[2]);
 					}
 				}
 				break;
 			case 3:
 				if(GameInfo.packInfo3 != null) {
-					string[] tp = PlayerPrefsX.GetStringArray("PackInfo3", '|');
+					string[] packEntries = PlayerPrefsX.GetStringArray("PackInfo3", '|');
 					
 					for(int i = 0; i < 20; i++) {
-						string[] tq = tp[i].Split("/"[0]);
-						t += int.Parse(tq[2]);
+						string[] fields = packEntries[i].Split("/"[0]);
+						stars += int.Parse(fields[2]);
 					}
 				}
 				break;
 			case 4:
 				if(GameInfo.packInfo4 != null) {
-					string[] tp = PlayerPrefsX.GetStringArray("PackInfo4", '|');
+					string[] packEntries = PlayerPrefsX.GetStringArray("PackInfo4", '|');
 					
 					for(int i = 0; i < 20; i++) {
-						string[] tq = tp[i].Split("/"[0]);
-						t += int.Parse(tq[2]);
+						string[] fields = packEntries[i].Split("/"[0]);
+						stars += int.Parse(fields[2]);
 					}
 				}
 				break;
@@ -66,7 +66,7 @@ public class LevelListsControl : MonoBehaviour {
 				break;
 		}
 		
-		starTotal.GetComponent<TextMesh>().text = t.ToString();
+		starTotal.GetComponent<TextMesh>().text = stars.ToString();
 	}
 	
 	// Use this for initialization
