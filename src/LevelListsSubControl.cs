@@ -19,35 +19,35 @@ public class LevelListsSubControl : MonoBehaviour {
 		if(GameInfo.currentPackage > 1) {
 		}
 		
-		int t = 0;
+		int stars = 0;
 		
 		switch(GameInfo.currentPackage) {
 			case 1:
 				if(GameInfo.packInfo1 != null) {
-					string[] tp = PlayerPrefsX.GetStringArray("PackInfo1", '|');
-					string[] tq = tp[idx].Split("/"[0]);
-					t = int.Parse(tq[2]);
+					string[] packEntries = PlayerPrefsX.GetStringArray("PackInfo1", '|');
+					string[] fields = packEntries[idx].Split("/"[0]);
+					stars = int.Parse(fields[2]);
 				}
 				break;
 			case 2:
 				if(GameInfo.packInfo2 != null) {
-					string[] tp = PlayerPrefsX.GetStringArray("PackInfo2", '|');
-					string[] tq = tp[(idx - 20)].Split("/"[0]);
-					t = int.Parse(tq[2]);
+					string[] packEntries = PlayerPrefsX.GetStringArray("PackInfo2", '|');
+					string[] fields = packEntries[(idx - 20)].Split("/"[0]);
+					stars = int.Parse(fields[2]);
 				}
 				break;
 			case 3:
 				if(GameInfo.packInfo3 != null) {
-					string[] tp = PlayerPrefsX.GetStringArray("PackInfo3", '|');
-					string[] tq = tp[(idx - 40)].Split("/"[0]);
-					t = int.Parse(tq[2]);
+					string[] packEntries = PlayerPrefsX.GetStringArray("PackInfo3", '|');
+					string[] fields = packEntries[(idx - 40)].Split("/"[0]);
+					stars = int.Parse(fields[2]);
 				}
 				break;
 			case 4:
 				if(GameInfo.packInfo4 != null) {
-					string[] tp = PlayerPrefsX.GetStringArray("PackInfo4", '|');
-					string[] tq = tp[(idx - 60)].Split("/"[0]);
-					t = int.Parse(tq[2]);
+					string[] packEntries = PlayerPrefsX.GetStringArray("PackInfo4", '|');
+					string[] fields = packEntries[(idx - 60)].Split("/"[0]);
+					stars = int.Parse(fields[2]);
 				}
 				break;
 			case 5:
@@ -55,7 +55,7 @@ public class LevelListsSubControl : MonoBehaviour {
 		}
 		
 		// Stars outside 0-3 leave the star objects as set in the scene.
-		switch(t) {
+		switch(stars) {
 			case 0:
 				starts[0].active = false;
 				starts[1].active = false;
