@@ -83,7 +83,7 @@ public class LevelListsControl : MonoBehaviour {
 		if(Physics.Raycast(myray, out myhit, 10) && Input.GetMouseButtonDown(0) && checkOne) {
 			checkOne = false;
 			if(myhit.collider.name == "Back") {
-				_audio.CommonAudio(0);
+				_audio.CommonAudio(GameInfo.CommonAudios.menu);
 				_menu.GenerateMenu("package");
 				// Lets the package menu know it was reached from the level list.
 				GameInfo.fromLevelList = true;
@@ -91,7 +91,7 @@ public class LevelListsControl : MonoBehaviour {
 			}
 			else if(myhit.collider.tag == "levellist") {
 				myhit.collider.GetComponent<LevelListsSubControl>().SetLevel();
-				_audio.CommonAudio(0);
+				_audio.CommonAudio(GameInfo.CommonAudios.menu);
 				// Tapping a tile re-arms input, since a locked level leaves the list open.
 				checkOne = true;
 			}
@@ -100,7 +100,7 @@ public class LevelListsControl : MonoBehaviour {
 			}
 		}
 		else if(Input.GetKeyDown(KeyCode.Escape)) {
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			_menu.GenerateMenu("package");
 			GameInfo.fromLevelList = true;
 			Destroy(gameObject);

@@ -77,7 +77,7 @@ public class MainMenuControl : MonoBehaviour {
 			}
 		}else if(Input.GetKeyDown(KeyCode.Escape) && checkOne){
 			checkOne = false;
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			quit.SetActiveRecursively(true);
 			AudioListener.pause = true;
 			// Escape pauses audio and time until QuitHandler closes the dialog.
@@ -103,7 +103,7 @@ public class MainMenuControl : MonoBehaviour {
 	void  TouchedButton ( string act   ){
 		switch(act){
 			case "play":
-				_audio.CommonAudio(0);
+				_audio.CommonAudio(GameInfo.CommonAudios.menu);
 				_menu.GenerateMenu("package");
 				// The menu object is destroyed once the package menu exists, which also stops its
 				// coroutines.
@@ -111,7 +111,7 @@ public class MainMenuControl : MonoBehaviour {
 			break;
 			
 			case "setting":
-				_audio.CommonAudio(0);
+				_audio.CommonAudio(GameInfo.CommonAudios.menu);
 				// When muted, opening settings also freezes time, in step with the mute toggle.
 				if(GameInfo.mute){
 					Time.timeScale = 0.0f;
@@ -137,6 +137,6 @@ public class MainMenuControl : MonoBehaviour {
 	}
 	
 	public void PlayClickSound (){
-		_audio.CommonAudio(0);
+		_audio.CommonAudio(GameInfo.CommonAudios.menu);
 	}
 }

@@ -39,7 +39,7 @@ public class MoreGames : MonoBehaviour {
 	
 	// Touched Function
 	void  TouchedButton ( int idx   ){
-		_audio.CommonAudio(0);
+		_audio.CommonAudio(GameInfo.CommonAudios.menu);
 		
 		switch(idx){
 			case 0:

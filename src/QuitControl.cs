@@ -47,7 +47,7 @@ public class QuitControl : MonoBehaviour
 	
 	private void ClickNo()
 	{
-		_audio.CommonAudio(0);
+		_audio.CommonAudio(GameInfo.CommonAudios.menu);
 		AudioListener.pause=false;
 		Time.timeScale=1.0f;
 		mmc.QuitHandler(false);		

@@ -196,13 +196,13 @@ public class SwipeHandler : MonoBehaviour {
 		// Bottom-right corner (x > 0.8, y < 0.1) acts as back. It reads the last stored touch, so
 		// WorkTiming resets touchX to keep a stale value from firing it.
 		if(touchX > 0.8f && touchX < 1 && touchY > 0f && touchY < 0.1f && checkOne && !GameInfo.isMore){
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			DestroyBall();
 			_menu.GenerateMenu("main");
 			Destroy(transform.parent.gameObject);
 		}
 		else if(Input.GetKeyDown(KeyCode.Escape) && checkOne && !GameInfo.isMore){
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			DestroyBall();
 			_menu.GenerateMenu("main");
 			Destroy(transform.parent.gameObject);
@@ -419,7 +419,7 @@ public class SwipeHandler : MonoBehaviour {
 	/// it.
 	/// </summary>
 	void CheckCanOpen(int idx){
-		_audio.CommonAudio(0);
+		_audio.CommonAudio(GameInfo.CommonAudios.menu);
 		if(idx == 0){
 			GameInfo.isMore = true;
 			Instantiate(moreGames);
@@ -526,7 +526,7 @@ public class SwipeHandler : MonoBehaviour {
 	public void UnlockControl(bool boo, int gubun){//boo : true-활성화, false-비활성화
 		unlock.SetActiveRecursively(boo);
 		GameInfo.isMore = false;
-		_audio.CommonAudio(0);
+		_audio.CommonAudio(GameInfo.CommonAudios.menu);
 		if(gubun != 0){
 			//팩열어줌
 			string[] getTemp1 = PlayerPrefsX.GetStringArray("PlayMaxLevel",'|');
