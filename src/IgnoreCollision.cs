@@ -31,8 +31,7 @@ public class IgnoreCollision : MonoBehaviour
     // makes layer 4 ignore layers 8–17.
     if (jellyLayer == 100 && obstacleLayer == 4)
     {
-      int index = 8;
-      for (; index < 18; ++index)
+      for (int index = 8; index < 18; ++index)
         Physics.IgnoreLayerCollision(4, index, true);
     }
     else
