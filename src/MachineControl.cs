@@ -51,11 +51,8 @@ public class MachineControl : MonoBehaviour {
 	
 	// Activation Control Collider
 	void  ColliderControl ( bool boo   ){
-		int i = 0;
-		
-		i = 8;
 		// Toggles collision between layers 8 to 17 and layer 26.
-		for(i=8; i<=17; i++){
+		for(int i=8; i<=17; i++){
 			Physics.IgnoreLayerCollision(i, 26, boo);
 		}
 	}

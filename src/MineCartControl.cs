@@ -10,13 +10,10 @@ public class MineCartControl : MonoBehaviour {
 	private Vector3 startPosition;
 	
 	void  Start (){
-		int i = 0;
-		
 		/// Ignore Collide ////
-		i = 8;
 		// Layers 8 to 21 ignore the cart's layer 27, so balls and jellies pass through the cart's
 		// colliders.
-		for(i=8; i<=21; i++){
+		for(int i=8; i<=21; i++){
 			Physics.IgnoreLayerCollision(i, 27, true);
 		}
 		

@@ -11,8 +11,7 @@ public class MovePosControl : MonoBehaviour {
 	private bool[] jellyBool = new bool[4];
 	
 	void  Start (){
-		int i = 0;
-		for(i=0; i<10; i++){
+		for(int i=0; i<10; i++){
 			waterBool[i] = true;
 		}
 		

@@ -19,9 +19,8 @@ public class WaterControl : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		int i =0;
 		// Layer 24 stops colliding with layers 8 through 17.
-		for (i=8;i<18;i++) {
+		for (int i=8;i<18;i++) {
 			Physics.IgnoreLayerCollision(24,i,true);
 		}
 		myTransform=transform;
