@@ -28,7 +28,7 @@ public class BallFakeEye : MonoBehaviour {
 			}
 		}
 		
-		this.renderer.material.mainTexture = blink[0] as Texture2D;
+		this.renderer.material.mainTexture = blink[0];
 	}
 	
 	IEnumerator Blink() {

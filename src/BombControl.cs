@@ -22,8 +22,8 @@ public class BombControl : MonoBehaviour {
 	void Start() {
 		myTransform = this.transform;
 		
-		ps = spark.GetComponent<PackedSprite>() as PackedSprite;
-		_audio = GameObject.Find("_GameEngine").GetComponent<AudioControl>() as AudioControl;
+		ps = spark.GetComponent<PackedSprite>();
+		_audio = GameObject.Find("_GameEngine").GetComponent<AudioControl>();
 	}
 
 

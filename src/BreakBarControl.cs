@@ -9,7 +9,7 @@ public class BreakBarControl : MonoBehaviour {
 	private bool	canBreak = true;
 	
 	void Start() {
-		_audio = GameObject.Find("_GameEngine").GetComponent<AudioControl>() as AudioControl;		
+		_audio = GameObject.Find("_GameEngine").GetComponent<AudioControl>();		
 	}
 	
 	void OnCollisionEnter(Collision _collision) {

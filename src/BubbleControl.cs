@@ -21,7 +21,7 @@ public class BubbleControl : MonoBehaviour {
 	void Start() {
 		myTransform = this.transform;
 		StartCoroutine(ShowUp());
-		_audio = GameObject.Find("_GameEngine").GetComponent<AudioControl>() as AudioControl;
+		_audio = GameObject.Find("_GameEngine").GetComponent<AudioControl>();
 	}
 	
 	/// <summary>
@@ -127,7 +127,7 @@ public class BubbleControl : MonoBehaviour {
 		_audio.PlayBall(0);
 		obj.transform.position = myTransform.position;
 		
-		PackedSprite ps = obj.GetComponent<PackedSprite>() as PackedSprite;
+		PackedSprite ps = obj.GetComponent<PackedSprite>();
 		ps.PlayAnim(0);
 		
 		GameObject.Find("MachineButton").GetComponent<MachineControl>().ResetPosition();

@@ -30,10 +30,10 @@ public class CageControl : MonoBehaviour {
 				hitCount++;
 				
 				if(hitCount<5) {
-					this.renderer.material.mainTexture = cageTex[hitCount-1] as Texture2D;
+					this.renderer.material.mainTexture = cageTex[hitCount-1];
 				} else if(hitCount == 5) {
-					this.renderer.material.mainTexture = cageTex[hitCount-1] as Texture2D;
-					_lock.renderer.material.mainTexture = unlockTex as Texture2D;
+					this.renderer.material.mainTexture = cageTex[hitCount-1];
+					_lock.renderer.material.mainTexture = unlockTex;
 					
 					colliders[0].active = false;
 					colliders[1].active = false;
