@@ -11,7 +11,7 @@ public class HitPointControl : MonoBehaviour
   /// </summary>
   private void OnCollisionEnter(Collision _collider)
   {
-    if (!(_collider.gameObject.tag == "potan"))
+    if (_collider.gameObject.tag != "potan")
       return;
     this.targetObject.GetComponent<ParkLiftControl>().SetValue(this.hitPoint);
     _collider.gameObject.GetComponent<CannonBallFace>().PlayPopForDestroy();
