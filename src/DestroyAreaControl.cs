@@ -7,9 +7,8 @@ public class DestroyAreaControl : MonoBehaviour
 	{
 		if(_collider.gameObject.layer>=8 && _collider.gameObject.layer<=17 && _collider.gameObject.tag == "potan")
 		{
-			GameObject _collid = _collider.gameObject;
 			// Balls tagged "potan" on layers 8 to 17 must carry a CannonBallFace.
-			_collid.GetComponent<CannonBallFace>().PlayPop();
+			_collider.gameObject.GetComponent<CannonBallFace>().PlayPop();
 		}
 	}
 }
