@@ -47,7 +47,7 @@ public class PulleyRopeControl : MonoBehaviour
 		_line.SetPosition(4,_points[4].position);
 		
 		realLength=Vector3.Distance(length1[0].position,length1[1].position)+
-			Vector3.Distance(length2[0].position,length2[1].position);;//현재 길이힘합	
+			Vector3.Distance(length2[0].position,length2[1].position);//현재 길이힘합	
 		
 		if(realLength>=totalLength)
 		{
