@@ -72,15 +72,15 @@ public class JellyControl : MonoBehaviour
       // The midpoint is recomputed every frame. At 60 fps, 1/60 * 30 = 0.5, so each blob moves
       // halfway to it.
       this.wantedPosition = (this.jelly[this.idx1].transform.position + this.jelly[this.idx2].transform.position) / 2f;
-      this.jelly[this.idx1].transform.position = Vector3.Lerp(this.jelly[this.idx1].transform.position, this.wantedPosition, Time.deltaTime * (float) this.mergeSpeed);
-      this.jelly[this.idx2].transform.position = Vector3.Lerp(this.jelly[this.idx2].transform.position, this.wantedPosition, Time.deltaTime * (float) this.mergeSpeed);
+      this.jelly[this.idx1].transform.position = Vector3.Lerp(this.jelly[this.idx1].transform.position, this.wantedPosition, Time.deltaTime * this.mergeSpeed);
+      this.jelly[this.idx2].transform.position = Vector3.Lerp(this.jelly[this.idx2].transform.position, this.wantedPosition, Time.deltaTime * this.mergeSpeed);
       ++this.frameCnt;
       if (this.frameCnt == this.frameWishCnt)
       {
         this.combine = false;
         this.frameCnt = 0;
         // The lower index is destroyed and its slot then compares equal to null. idx2 survives.
-        Object.Destroy((Object) this.jelly[this.idx1]);
+        Object.Destroy(this.jelly[this.idx1]);
         this.makeBigger = true;
         --this.completeCount;
         // Re-enables collisions between the two blobs' layers, 18 + index each.
@@ -107,7 +107,7 @@ public class JellyControl : MonoBehaviour
     {
       this.jelly[this.idx2].transform.localScale += Vector3.one * 0.1f;
       ++growStep;
-      yield return (object) true;
+      yield return true;
     }
     GameObject merged = this.jelly[this.idx2];
     // Layer, name and position are captured before the blob may be replaced. Child 5 must exist.
@@ -138,8 +138,8 @@ public class JellyControl : MonoBehaviour
     {
       // The blob is swapped for the jellyBig prefab picked by bigCnt. Restoring name and layer
       // keeps the index and layer pairing for later merges.
-      Object.Destroy((Object) merged);
-      this.big = Object.Instantiate((Object) this.jellyBig[this.bigCnt]) as GameObject;
+      Object.Destroy(merged);
+      this.big = Object.Instantiate(this.jellyBig[this.bigCnt]) as GameObject;
       this.big.transform.parent = this.transform;
       this.big.transform.position = savedPosition;
       this.big.name = savedName;
@@ -173,7 +173,7 @@ public class JellyControl : MonoBehaviour
   /// </summary>
   private IEnumerator CheckMoving()
   {
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     bool temp = true;
     List<int> remaining = new List<int>();
     Vector3 lastPosition1 = Vector3.zero;
@@ -183,21 +183,21 @@ public class JellyControl : MonoBehaviour
       remaining.Clear();
       for (int index = 0; index < this.jelly.Length; ++index)
       {
-        if ((Object) this.jelly[index] != (Object) null)
+        if (this.jelly[index] != null)
           remaining.Add(index);
       }
       if (remaining.Count == 2)
       {
         Transform first = this.jelly[remaining[0]].transform;
         Transform second = this.jelly[remaining[1]].transform;
-        if ((double) Vector3.Distance(first.localPosition, lastPosition1) < 0.1 && (double) Vector3.Distance(second.localPosition, lastPosition2) < 0.1)
+        if (Vector3.Distance(first.localPosition, lastPosition1) < 0.1 && Vector3.Distance(second.localPosition, lastPosition2) < 0.1)
         {
           temp = false;
           GameObject.Find("_GameEngine").GetComponent<GameEngine>().LevelFailed(0);
         }
         lastPosition1 = first.localPosition;
         lastPosition2 = second.localPosition;
-        yield return (object) new WaitForSeconds(0.1f);
+        yield return new WaitForSeconds(0.1f);
       }
       else
       {
@@ -210,7 +210,7 @@ public class JellyControl : MonoBehaviour
   private IEnumerator SmileTiming(GameObject obj)
   {
     // The smile shows 0.7 s after completion.
-    yield return (object) new WaitForSeconds(0.7f);
+    yield return new WaitForSeconds(0.7f);
     this.jellyFace[this.idx2].GetComponent<JellyFace>().SmileControl();
   }
 
@@ -219,7 +219,7 @@ public class JellyControl : MonoBehaviour
     if (this.bigStep >= 0 && this.bigStep <= 2)
     {
       this.jelly[this.idx2].transform.position += new Vector3(0f, 2f, 0f);
-      yield return (object) new WaitForSeconds(0.5f);
+      yield return new WaitForSeconds(0.5f);
     }
     ++this.bigStep;
   }
@@ -257,23 +257,23 @@ public class JellyControl : MonoBehaviour
     }
     // Each size matches within ±0.1. bigCnt is the sum of both size steps, capped at 2. For
     // example, 1.5 and 1.9 with four blobs give 1. An unmatched pair keeps the previous bigCnt.
-    if ((double) x1 > ((double) this._scale[0] - 0.100000001490116) && (double) x1 < ((double) this._scale[0] + 0.100000001490116))
+    if (x1 > this._scale[0] - 0.1f && x1 < this._scale[0] + 0.1f)
     {
-      if ((double) x2 > ((double) this._scale[0] - 0.100000001490116) && (double) x2 < ((double) this._scale[0] + 0.100000001490116))
+      if (x2 > this._scale[0] - 0.1f && x2 < this._scale[0] + 0.1f)
         this.bigCnt = 0;
-      else if ((double) x2 > ((double) this._scale[1] - 0.100000001490116) && (double) x2 < ((double) this._scale[1] + 0.100000001490116))
+      else if (x2 > this._scale[1] - 0.1f && x2 < this._scale[1] + 0.1f)
         this.bigCnt = 1;
-      else if ((double) x2 > ((double) this._scale[2] - 0.100000001490116) && (double) x2 < ((double) this._scale[2] + 0.100000001490116))
+      else if (x2 > this._scale[2] - 0.1f && x2 < this._scale[2] + 0.1f)
         this.bigCnt = 2;
     }
-    else if ((double) x1 > ((double) this._scale[1] - 0.100000001490116) && (double) x1 < ((double) this._scale[1] + 0.100000001490116))
+    else if (x1 > this._scale[1] - 0.1f && x1 < this._scale[1] + 0.1f)
     {
-      if ((double) x2 > ((double) this._scale[0] - 0.100000001490116) && (double) x2 < ((double) this._scale[0] + 0.100000001490116))
+      if (x2 > this._scale[0] - 0.1f && x2 < this._scale[0] + 0.1f)
         this.bigCnt = 1;
-      else if ((double) x2 > ((double) this._scale[1] - 0.100000001490116) && (double) x2 < ((double) this._scale[1] + 0.100000001490116))
+      else if (x2 > this._scale[1] - 0.1f && x2 < this._scale[1] + 0.1f)
         this.bigCnt = 2;
     }
-    else if ((double) x1 > ((double) this._scale[2] - 0.100000001490116) && (double) x1 < ((double) this._scale[2] + 0.100000001490116))
+    else if (x1 > this._scale[2] - 0.1f && x1 < this._scale[2] + 0.1f)
       this.bigCnt = 2;
     this.StartCoroutine(this.MergeTiming(obj1, obj2));
   }
@@ -284,7 +284,7 @@ public class JellyControl : MonoBehaviour
   /// </summary>
   private IEnumerator MergeTiming(GameObject obj1, GameObject obj2)
   {
-    yield return (object) true;
+    yield return true;
     Vector3 middle = (obj1.transform.position + obj2.transform.position) / 2f;
     // Each target lies a quarter of the gap in from its object, and every step moves halfway to
     // it.
@@ -292,11 +292,11 @@ public class JellyControl : MonoBehaviour
     Vector3 target2 = (middle + obj2.transform.position) / 2f;
     // This compares the parents' local positions, while the pulling below moves the objects
     // themselves.
-    if ((double) Vector3.Distance(obj1.transform.parent.localPosition, obj2.transform.parent.localPosition) < 8.0)
+    if (Vector3.Distance(obj1.transform.parent.localPosition, obj2.transform.parent.localPosition) < 8.0)
     {
-      yield return (object) true;
-      yield return (object) true;
-      yield return (object) true;
+      yield return true;
+      yield return true;
+      yield return true;
     }
     else
     {
@@ -308,9 +308,9 @@ public class JellyControl : MonoBehaviour
         obj2.transform.position = (target2 + obj2.transform.position) / 2f;
         ++steps;
         // Stops within 2 units or after 6 steps, whichever comes first.
-        if ((double) Vector3.Distance(obj1.transform.position, obj2.transform.position) < 2.0 || steps > 5)
+        if (Vector3.Distance(obj1.transform.position, obj2.transform.position) < 2.0 || steps > 5)
           moving = false;
-        yield return (object) true;
+        yield return true;
       }
     }
     this.combine = true;
@@ -322,7 +322,7 @@ public class JellyControl : MonoBehaviour
     for (int length = this.jelly.Length; index < length; ++index)
     {
       // Null face entries are skipped.
-      if (!((Object) this.jellyFace[index] == (Object) null))
+      if (this.jellyFace[index] != null)
         this.jellyFace[index].GetComponent<JellyFace>().EmbrassingFace();
     }
   }
