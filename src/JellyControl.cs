@@ -224,19 +224,19 @@ public class JellyControl : MonoBehaviour
     ++this.bigStep;
   }
 
-  public void Merge(GameObject obj1, GameObject obj2)
+  public void Merge(GameObject blob1, GameObject blob2)
   {
     // Names need an integer in the second '_' field, or parsing throws.
-    string[] strArray1 = obj1.name.Split('_');
-    this.idx1 = int.Parse(strArray1[1]);
-    string[] strArray2 = obj2.name.Split('_');
-    this.idx2 = int.Parse(strArray2[1]);
+    string[] nameParts1 = blob1.name.Split('_');
+    this.idx1 = int.Parse(nameParts1[1]);
+    string[] nameParts2 = blob2.name.Split('_');
+    this.idx2 = int.Parse(nameParts2[1]);
     // Sorting ensures the lower index is the one destroyed.
     if (this.idx1 > this.idx2)
     {
-      int idx1 = this.idx2;
+      int temp = this.idx2;
       this.idx2 = this.idx1;
-      this.idx1 = idx1;
+      this.idx1 = temp;
     }
     float x1 = this.jelly[this.idx1].transform.localScale.x;
     float x2 = this.jelly[this.idx2].transform.localScale.x;
@@ -275,24 +275,24 @@ public class JellyControl : MonoBehaviour
     }
     else if (x1 > this._scale[2] - 0.1f && x1 < this._scale[2] + 0.1f)
       this.bigCnt = 2;
-    this.StartCoroutine(this.MergeTiming(obj1, obj2));
+    this.StartCoroutine(this.MergeTiming(blob1, blob2));
   }
 
   /// <summary>
   /// Waits one frame, then either waits three more or pulls the blobs closer before starting the
   /// Update merge.
   /// </summary>
-  private IEnumerator MergeTiming(GameObject obj1, GameObject obj2)
+  private IEnumerator MergeTiming(GameObject blob1, GameObject blob2)
   {
     yield return true;
-    Vector3 middle = (obj1.transform.position + obj2.transform.position) / 2f;
+    Vector3 middle = (blob1.transform.position + blob2.transform.position) / 2f;
     // Each target lies a quarter of the gap in from its object, and every step moves halfway to
     // it.
-    Vector3 target1 = (middle + obj1.transform.position) / 2f;
-    Vector3 target2 = (middle + obj2.transform.position) / 2f;
+    Vector3 target1 = (middle + blob1.transform.position) / 2f;
+    Vector3 target2 = (middle + blob2.transform.position) / 2f;
     // This compares the parents' local positions, while the pulling below moves the objects
     // themselves.
-    if (Vector3.Distance(obj1.transform.parent.localPosition, obj2.transform.parent.localPosition) < 8.0)
+    if (Vector3.Distance(blob1.transform.parent.localPosition, blob2.transform.parent.localPosition) < 8.0)
     {
       yield return true;
       yield return true;
@@ -304,11 +304,11 @@ public class JellyControl : MonoBehaviour
       int steps = 0;
       while (moving)
       {
-        obj1.transform.position = (target1 + obj1.transform.position) / 2f;
-        obj2.transform.position = (target2 + obj2.transform.position) / 2f;
+        blob1.transform.position = (target1 + blob1.transform.position) / 2f;
+        blob2.transform.position = (target2 + blob2.transform.position) / 2f;
         ++steps;
         // Stops within 2 units or after 6 steps, whichever comes first.
-        if (Vector3.Distance(obj1.transform.position, obj2.transform.position) < 2.0 || steps > 5)
+        if (Vector3.Distance(blob1.transform.position, blob2.transform.position) < 2.0 || steps > 5)
           moving = false;
         yield return true;
       }
