@@ -318,8 +318,7 @@ public class JellyControl : MonoBehaviour
 
   public void Embrassing()
   {
-    int index = 0;
-    for (int length = this.jelly.Length; index < length; ++index)
+    for (int index = 0; index < this.jelly.Length; ++index)
     {
       // Null face entries are skipped.
       if (this.jellyFace[index] != null)
