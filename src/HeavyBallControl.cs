@@ -54,7 +54,7 @@ public class HeavyBallControl : MonoBehaviour
 
   private IEnumerator Timing()
   {
-    yield return (object) new WaitForSeconds(1f);
+    yield return new WaitForSeconds(1f);
     this.heavyOne = true;
   }
 }
