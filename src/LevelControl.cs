@@ -19,8 +19,8 @@ public class LevelControl : MonoBehaviour {
 	
 	// Use this for initialization
 	private void Awake () {
-		GameObject t = GameObject.Find("_GameEngine");
-		_game = t.GetComponent<GameEngine>();
+		GameObject engine = GameObject.Find("_GameEngine");
+		_game = engine.GetComponent<GameEngine>();
 		
 		boundary = _game.boundary.GetComponent<LevelBoundary>();
 		boundary.TurnOnOffDeadZone(bottomDead, rightDead, leftDead);
@@ -44,13 +44,13 @@ public class LevelControl : MonoBehaviour {
 	}
 	
 	private void LevelFinished() {
-		int w = GameInfo.shootCount;
+		int shots = GameInfo.shootCount;
 		// Fewer or equal shots than bestTry gives 3 stars, up to notBadTry gives 2, anything more
 		// gives 1.
-		if(w <= bestTry) {
+		if(shots <= bestTry) {
 			GameInfo.currentStar = 3;
 		}
-		else if(w > bestTry && w <= notBadTry) {
+		else if(shots > bestTry && shots <= notBadTry) {
 			GameInfo.currentStar = 2;
 		}
 		else {
@@ -59,7 +59,7 @@ public class LevelControl : MonoBehaviour {
 		
 		// Example: 2 stars in 7 shots gives 2*10000 + 93*100 = 29300; more than 100 shots makes
 		// the shot part negative.
-		GameInfo.currentTotalScore = GameInfo.currentStar * 10000 + (100 - w) * 100;
+		GameInfo.currentTotalScore = GameInfo.currentStar * 10000 + (100 - shots) * 100;
 		
 		if(GameEngine.test) {
 		}

@@ -16,13 +16,13 @@ public class LevelFailed : MonoBehaviour {
 	
 	// Use this for initialization
 	private void Start () {
-		GameObject t = GameObject.Find("_GameEngine");
-		_game = t.GetComponent<GameEngine>();
-		_menu = t.GetComponent<MenuControl>();
-		_audio = t.GetComponent<AudioControl>();
+		GameObject engine = GameObject.Find("_GameEngine");
+		_game = engine.GetComponent<GameEngine>();
+		_menu = engine.GetComponent<MenuControl>();
+		_audio = engine.GetComponent<AudioControl>();
 		
-		GameObject td = GameObject.Find("BG");
-		td.GetComponent<BGControl>().StopBGSound();
+		GameObject bg = GameObject.Find("BG");
+		bg.GetComponent<BGControl>().StopBGSound();
 		
 		_audio.CommonAudio(4);
 	}

@@ -14,8 +14,8 @@ public class LevelUIControl : MonoBehaviour {
 	
 	// Use this for initialization
 	private void Start () {
-		GameObject t = GameObject.Find("_GameEngine");
-		_audio = t.GetComponent<AudioControl>();
+		GameObject engine = GameObject.Find("_GameEngine");
+		_audio = engine.GetComponent<AudioControl>();
 	}
 	
 	// Update is called once per frame
