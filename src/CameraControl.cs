@@ -6,11 +6,11 @@ public class CameraControl : MonoBehaviour {
 		// camera size unchanged.
 		switch(Screen.width) {
 		case 960:
-			GameInfo.screenType = 1;
+			GameInfo.screenType = GameInfo.ScreenType.size_960x640;
 			Camera.main.orthographicSize = 25;
 			break;
 		case 480:
-			GameInfo.screenType = 0;
+			GameInfo.screenType = GameInfo.ScreenType.size_480x320;
 			Camera.main.orthographicSize = 25;
 			break;
 		}
