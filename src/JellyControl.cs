@@ -174,11 +174,11 @@ public class JellyControl : MonoBehaviour
   private IEnumerator CheckMoving()
   {
     yield return new WaitForSeconds(1f);
-    bool temp = true;
+    bool checking = true;
     List<int> remaining = new List<int>();
     Vector3 lastPosition1 = Vector3.zero;
     Vector3 lastPosition2 = Vector3.zero;
-    while (temp)
+    while (checking)
     {
       remaining.Clear();
       for (int index = 0; index < this.jelly.Length; ++index)
@@ -192,7 +192,7 @@ public class JellyControl : MonoBehaviour
         Transform second = this.jelly[remaining[1]].transform;
         if (Vector3.Distance(first.localPosition, lastPosition1) < 0.1 && Vector3.Distance(second.localPosition, lastPosition2) < 0.1)
         {
-          temp = false;
+          checking = false;
           GameObject.Find("_GameEngine").GetComponent<GameEngine>().LevelFailed(0);
         }
         lastPosition1 = first.localPosition;
@@ -201,7 +201,7 @@ public class JellyControl : MonoBehaviour
       }
       else
       {
-        temp = false;
+        checking = false;
         GameObject.Find("_GameEngine").GetComponent<GameEngine>().LevelFailed(0);
       }
     }
