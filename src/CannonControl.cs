@@ -252,21 +252,21 @@ public class CannonControl : MonoBehaviour {
 		
 		// Example: a 300-pixel pull on screenType 1 gives a velocity change of 50. An unlisted
 		// screenType applies the raw pixel vector.
-		if(GameInfo.screenType == 0) {
+		if(GameInfo.screenType == GameInfo.ScreenType.size_480x320) {
 			_power /= 3.0f;
-		} else if(GameInfo.screenType == 1) {
+		} else if(GameInfo.screenType == GameInfo.ScreenType.size_960x640) {
 			_power /= 6.0f;
-		} else if(GameInfo.screenType == 2) {
+		} else if(GameInfo.screenType == GameInfo.ScreenType.size_800x480) {
 			_power /= 4.6f;
-		} else if(GameInfo.screenType == 3) {
+		} else if(GameInfo.screenType == GameInfo.ScreenType.size_854x480) {
 			_power /= 4.7f;
-		} else if(GameInfo.screenType == 4) {
+		} else if(GameInfo.screenType == GameInfo.ScreenType.size_1280x720) {
 			_power /= 6.0f;
-		} else if(GameInfo.screenType == 5) {
+		} else if(GameInfo.screenType == GameInfo.ScreenType.size_960x540) {
 			_power /= 7.0f;
-		} else if(GameInfo.screenType == 6) {
+		} else if(GameInfo.screenType == GameInfo.ScreenType.size_1024x600) {
 			_power /= 6.9f;
-		} else if(GameInfo.screenType == 7) {
+		} else if(GameInfo.screenType == GameInfo.ScreenType.size_1280x768) {
 			_power /= 5.7f;
 		}
 		

@@ -38,19 +38,19 @@ public class CombinationControl : MonoBehaviour
 		big[2].active = false;
 		big[3].active = false;
 		
-		if(GameInfo.screenType==0 || GameInfo.screenType==1)
+		if(GameInfo.screenType==GameInfo.ScreenType.size_480x320 || GameInfo.screenType==GameInfo.ScreenType.size_960x640)
 		{
 			limitValue = -32f;
 		}
-		else if(GameInfo.screenType==2)
+		else if(GameInfo.screenType==GameInfo.ScreenType.size_800x480)
 		{
 			limitValue = -34f;
 		}
-		else if(GameInfo.screenType==3)
+		else if(GameInfo.screenType==GameInfo.ScreenType.size_854x480)
 		{
 			limitValue = -37f;
 		}
-		else if(GameInfo.screenType==4)
+		else if(GameInfo.screenType==GameInfo.ScreenType.size_1280x720)
 		{
 			limitValue = -35f;
 		}

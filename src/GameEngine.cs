@@ -136,28 +136,28 @@ public class GameEngine : MonoBehaviour
             {
                 switch(GameInfo.screenType)
                 {
-                    case 0:
+                    case GameInfo.ScreenType.size_480x320:
                         levelName = "_Levels/Level1_" + 1;
                         break;
-                    case 1:
+                    case GameInfo.ScreenType.size_960x640:
                         levelName = "_Levels/Level1_" + 1;
                         break;
-                    case 2:
+                    case GameInfo.ScreenType.size_800x480:
                         levelName = "_Levels/Level2_" + 1;
                         break;
-                    case 3:
+                    case GameInfo.ScreenType.size_854x480:
                         levelName = "_Levels/Level3_" + 1;
                         break;
-                    case 4:
+                    case GameInfo.ScreenType.size_1280x720:
                         levelName = "_Levels/Level4_" + 1;
                         break;
-                    case 5:
+                    case GameInfo.ScreenType.size_960x540:
                         levelName = "_Levels/Level4_" + 1;
                         break;
-                    case 6:
+                    case GameInfo.ScreenType.size_1024x600:
                         levelName = "_Levels/Level3_" + 1;
                         break;
-                    case 7:
+                    case GameInfo.ScreenType.size_1280x768:
                         levelName = "_Levels/Level3_" + 1;
                         break;
                 }
@@ -297,28 +297,28 @@ public class GameEngine : MonoBehaviour
 
             switch(GameInfo.screenType)
             {
-                case 0:
+                case GameInfo.ScreenType.size_480x320:
                     levelName = "_Levels/Level1_" + GameInfo.playLevel;
                     break;
-                case 1:
+                case GameInfo.ScreenType.size_960x640:
                     levelName = "_Levels/Level1_" + GameInfo.playLevel;
                     break;
-                case 2:
+                case GameInfo.ScreenType.size_800x480:
                     levelName = "_Levels/Level2_" + GameInfo.playLevel;
                     break;
-                case 3:
+                case GameInfo.ScreenType.size_854x480:
                     levelName = "_Levels/Level3_" + GameInfo.playLevel;
                     break;
-                case 4:
+                case GameInfo.ScreenType.size_1280x720:
                     levelName = "_Levels/Level4_" + GameInfo.playLevel;
                     break;
-                case 5:
+                case GameInfo.ScreenType.size_960x540:
                     levelName = "_Levels/Level4_" + GameInfo.playLevel;
                     break;
-                case 6:
+                case GameInfo.ScreenType.size_1024x600:
                     levelName = "_Levels/Level3_" + GameInfo.playLevel;
                     break;
-                case 7:
+                case GameInfo.ScreenType.size_1280x768:
                     levelName = "_Levels/Level3_" + GameInfo.playLevel;
                     break;
             }

@@ -21,17 +21,17 @@ public class MineCartControl : MonoBehaviour {
 		// Only x changes with screenType: screen types 0 to 2 use -48.81604 and the others
 		// -52.74445. Only the horizontal case keeps its current local y and z.
 		if(horizon){
-			if(GameInfo.screenType == 0 || GameInfo.screenType == 1){
+			if(GameInfo.screenType == GameInfo.ScreenType.size_480x320 || GameInfo.screenType == GameInfo.ScreenType.size_960x640){
 				startPosition = new Vector3(-48.81604f, myTransform.localPosition.y, myTransform.localPosition.z);
-			}else if(GameInfo.screenType == 2){
+			}else if(GameInfo.screenType == GameInfo.ScreenType.size_800x480){
 				startPosition = new Vector3(-48.81604f, myTransform.localPosition.y, myTransform.localPosition.z);
-			}else if(GameInfo.screenType == 3){
+			}else if(GameInfo.screenType == GameInfo.ScreenType.size_854x480){
 				startPosition = new Vector3(-52.74445f, myTransform.localPosition.y, myTransform.localPosition.z);
-			}else if(GameInfo.screenType == 4){
+			}else if(GameInfo.screenType == GameInfo.ScreenType.size_1280x720){
 				startPosition = new Vector3(-52.74445f, myTransform.localPosition.y, myTransform.localPosition.z);
-			}else if(GameInfo.screenType == 5){
+			}else if(GameInfo.screenType == GameInfo.ScreenType.size_960x540){
 				startPosition = new Vector3(-52.74445f, myTransform.localPosition.y, myTransform.localPosition.z);
-			}else if(GameInfo.screenType == 6){
+			}else if(GameInfo.screenType == GameInfo.ScreenType.size_1024x600){
 				startPosition = new Vector3(-52.74445f, myTransform.localPosition.y, myTransform.localPosition.z);
 			}else{
 				startPosition = new Vector3(-52.74445f, 11.93669f, 0.06002051f);
@@ -41,17 +41,17 @@ public class MineCartControl : MonoBehaviour {
 				// Vertical carts keep their world x and restart from y -28.5.
 				startPosition = new Vector3(myTransform.position.x, -28.5f, myTransform.localPosition.z);
 			}else{
-				if(GameInfo.screenType == 0 || GameInfo.screenType == 1){
+				if(GameInfo.screenType == GameInfo.ScreenType.size_480x320 || GameInfo.screenType == GameInfo.ScreenType.size_960x640){
 					startPosition = new Vector3(-48.81604f, 12.53139f, 0.06002051f);
-				}else if(GameInfo.screenType == 2){
+				}else if(GameInfo.screenType == GameInfo.ScreenType.size_800x480){
 					startPosition = new Vector3(-48.81604f, 12.53139f, 0.06002051f);
-				}else if(GameInfo.screenType == 3){
+				}else if(GameInfo.screenType == GameInfo.ScreenType.size_854x480){
 					startPosition = new Vector3(-52.74445f, 11.93669f, 0.06002051f);
-				}else if(GameInfo.screenType == 4){
+				}else if(GameInfo.screenType == GameInfo.ScreenType.size_1280x720){
 					startPosition = new Vector3(-52.74445f, 11.93669f, 0.06002051f);
-				}else if(GameInfo.screenType == 5){
+				}else if(GameInfo.screenType == GameInfo.ScreenType.size_960x540){
 					startPosition = new Vector3(-52.74445f, 11.93669f, 0.06002051f);
-				}else if(GameInfo.screenType == 6){
+				}else if(GameInfo.screenType == GameInfo.ScreenType.size_1024x600){
 					startPosition = new Vector3(-52.74445f, 11.93669f, 0.06002051f);
 				}else{
 					startPosition = new Vector3(-52.74445f, 11.93669f, 0.06002051f);
