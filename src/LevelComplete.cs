@@ -244,7 +244,7 @@ public class LevelComplete : MonoBehaviour {
     void TouchedButton(string act)
     {
         // The click sound plays for every action, before the scene changes.
-        _audio.CommonAudio(0);
+        _audio.CommonAudio(GameInfo.CommonAudios.menu);
         switch (act)
         {
             case "menu":

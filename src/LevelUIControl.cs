@@ -27,7 +27,7 @@ public class LevelUIControl : MonoBehaviour {
 				pause.active = false;
 				GameInfo.canShoot = false;
 				GameInfo.isPause = true;
-				_audio.CommonAudio(0);
+				_audio.CommonAudio(GameInfo.CommonAudios.menu);
 				GameInfo.gameState = GameInfo.GameStates.pause;
 				// Time scale 0 freezes gameplay; the menus that leave pause set it back to 1.
 				Time.timeScale = 0;
@@ -38,7 +38,7 @@ public class LevelUIControl : MonoBehaviour {
 			pause.active = false;
 			GameInfo.canShoot = false;
 			GameInfo.isPause = true;
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			GameInfo.gameState = GameInfo.GameStates.pause;
 			Time.timeScale = 0;
 			Instantiate(pauseMenu);
@@ -51,7 +51,7 @@ public class LevelUIControl : MonoBehaviour {
 			pause.active = false;
 			GameInfo.canShoot = false;
 			GameInfo.isPause = true;
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			GameInfo.gameState = GameInfo.GameStates.pause;
 			Time.timeScale = 0;
 			Instantiate(pauseMenu);

@@ -73,7 +73,7 @@ public class PauseMenuControl : MonoBehaviour
 			SetRestore();
 			_game.CleanGame();
 			_game.Ready();			
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			Destroy(gameObject);			
 		}
 		else if(str=="XBtn")
@@ -85,7 +85,7 @@ public class PauseMenuControl : MonoBehaviour
 			}
 			SetRestore();
 			_game.StateTiming();
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			GameInfo.gameState=GameInfo.GameStates.play;
 			Destroy(gameObject);	
 		}
@@ -95,7 +95,7 @@ public class PauseMenuControl : MonoBehaviour
 			GameInfo.gameState=GameInfo.GameStates.menu;
 			_game.CleanGame();
 			_menu.GenerateMenu("level");
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			Destroy(gameObject);
 		}
 		else if(str=="Sound")
@@ -116,7 +116,7 @@ public class PauseMenuControl : MonoBehaviour
 			mute.SetActive(false);							
 			GameInfo.mute=false;
 			PlayerPrefs.SetInt("Mute",1);	
-			_audio.CommonAudio(0);
+			_audio.CommonAudio(GameInfo.CommonAudios.menu);
 			_bg.PlayBGSound();
 			}
 			checkOne=true;
