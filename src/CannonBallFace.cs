@@ -43,9 +43,9 @@ public class CannonBallFace : MonoBehaviour {
 			}
 		}
 		
-		this.renderer.material.mainTexture = blink[0] as Texture2D;
+		this.renderer.material.mainTexture = blink[0];
 		
-		ps = _pop.GetComponent<PackedSprite>() as PackedSprite;
+		ps = _pop.GetComponent<PackedSprite>();
 		_audio = GameObject.Find("_GameEngine").GetComponent<AudioControl>() as AudioControl;
 
 		_pop.active = false;

@@ -83,9 +83,9 @@ public class CannonControl : MonoBehaviour {
 		
 		fake3Position = ballonFake[3].transform.localPosition;
 		
-		ps = cannon.GetComponent<PackedSprite>() as PackedSprite;
+		ps = cannon.GetComponent<PackedSprite>();
 		
-		effectPS1 = effect1.GetComponent<PackedSprite>() as PackedSprite;
+		effectPS1 = effect1.GetComponent<PackedSprite>();
 		
 		// Exactly ten balloons are expected in balloon and saveBall.
 		for(i=0; i<10; i++) {
