@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Timers;
-using System.Collections.Generic;
 
 /// <summary>
 /// Display the final score and the menu select
@@ -17,7 +16,6 @@ public class LevelComplete : MonoBehaviour {
     private GameEngine _game;
     private MenuControl _menu;
     private AudioControl _audio;
-    private static Dictionary<string, int> dp;
 
     private RaycastHit myhit = new RaycastHit();
     private Ray myray;

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -10,7 +9,6 @@ public class LevelFailed : MonoBehaviour {
 	private AudioControl _audio;
 	private RaycastHit myhit = new RaycastHit();
 	private Ray myray;
-	private static Dictionary<string, int> dq;
 	
 	private bool checkOne = true;
 	

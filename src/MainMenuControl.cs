@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 public class MainMenuControl : MonoBehaviour {
 	public GameObject setting;
@@ -14,8 +13,6 @@ public class MainMenuControl : MonoBehaviour {
 	private GameObject instantiatedBall;
 	private MenuControl _menu;
 	private AudioControl _audio;
-	
-	private static Dictionary<string, int> dr;
 	
 	RaycastHit myhit = new RaycastHit();
 	Ray myray = new Ray();

@@ -1,13 +1,10 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class MainOption : MonoBehaviour {
 	public GameObject mute;
 	
 	private MainMenuControl mmc;
 	private GameEngine _game;
-	
-	private static Dictionary<string, int> ds;
 	
 	RaycastHit myhit = new RaycastHit();
 	Ray myray = new Ray();

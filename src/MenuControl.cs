@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class MenuControl : MonoBehaviour {
 	public GameObject mainMenu;
@@ -9,7 +8,6 @@ public class MenuControl : MonoBehaviour {
 	private BGControl bgControl;
 	private AndroidJavaClass _admob;
 	
-	private static Dictionary<string, int> dt;
 	
 	void  Start (){
 		GameObject g = GameObject.Find("BG");
