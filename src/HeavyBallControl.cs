@@ -45,7 +45,7 @@ public class HeavyBallControl : MonoBehaviour
     }
     else
     {
-      if (!(_collision.gameObject.tag == "potan"))
+      if (_collision.gameObject.tag != "potan")
         return;
       this.audio.clip = this._audio._effect[5];
       this.audio.Play();

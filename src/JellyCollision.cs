@@ -4,7 +4,7 @@ public class JellyCollision : MonoBehaviour
 {
   private void OnCollisionEnter(Collision _collision)
   {
-    if (!(_collision.gameObject.tag == "potan") && !(_collision.gameObject.name == "Bubble(Clone)"))
+    if (_collision.gameObject.tag != "potan" && _collision.gameObject.name != "Bubble(Clone)")
       return;
     // A squared speed above 20 means roughly 4.47 units/s. Slower hits leave the face animation
     // alone.
