@@ -71,9 +71,9 @@ public class LevelListsControl : MonoBehaviour {
 	
 	// Use this for initialization
 	private void Start () {
-		GameObject t = GameObject.Find("_GameEngine");
-		_menu = t.GetComponent<MenuControl>();
-		_audio = t.GetComponent<AudioControl>();
+		GameObject engine = GameObject.Find("_GameEngine");
+		_menu = engine.GetComponent<MenuControl>();
+		_audio = engine.GetComponent<AudioControl>();
 	}
 	
 	// Update is called once per frame
