@@ -8,7 +8,7 @@ public class JellyCollision : MonoBehaviour
       return;
     // A squared speed above 20 means roughly 4.47 units/s. Slower hits leave the face animation
     // alone.
-    if (_collision.gameObject.rigidbody.velocity.sqrMagnitude > 20.0)
+    if (_collision.gameObject.rigidbody.velocity.sqrMagnitude > 20f)
       this.transform.parent.GetComponent<JellySubControl>().face.GetComponent<JellyFace>().ResetAnimation(_collision.gameObject.name);
   }
 }

@@ -292,7 +292,7 @@ public class JellyControl : MonoBehaviour
     Vector3 target2 = (middle + blob2.transform.position) / 2f;
     // This compares the parents' local positions, while the pulling below moves the objects
     // themselves.
-    if (Vector3.Distance(blob1.transform.parent.localPosition, blob2.transform.parent.localPosition) < 8.0)
+    if (Vector3.Distance(blob1.transform.parent.localPosition, blob2.transform.parent.localPosition) < 8f)
     {
       yield return true;
       yield return true;
@@ -308,7 +308,7 @@ public class JellyControl : MonoBehaviour
         blob2.transform.position = (target2 + blob2.transform.position) / 2f;
         ++steps;
         // Stops within 2 units or after 6 steps, whichever comes first.
-        if (Vector3.Distance(blob1.transform.position, blob2.transform.position) < 2.0 || steps > 5)
+        if (Vector3.Distance(blob1.transform.position, blob2.transform.position) < 2f || steps > 5)
           moving = false;
         yield return true;
       }
